@@ -1,0 +1,6 @@
+namespace iGaugeDevExpress
+{
+    public class Placeholder
+    {
+    }
+}

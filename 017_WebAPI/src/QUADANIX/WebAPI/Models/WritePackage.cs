@@ -1,0 +1,9 @@
+namespace QUADANIX.WebAPI.Models
+{
+    public class WritePackage
+    {
+        public string Name { get; set; }
+
+        public string ValueToWrite { get; set; }
+    }
+}
