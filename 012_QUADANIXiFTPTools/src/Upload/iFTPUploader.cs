@@ -37,11 +37,11 @@ namespace QUADANIX.iFTPTools.Upload
 
         [Category("QUADANIX Settings")]
         [Description("UserName")]
-        public string UserName { get; set; }
+        public string UserName { get; set; } = "";
 
         [Category("QUADANIX Settings")]
         [Description("Password")]
-        public string Password { get; set; }
+        public string Password { get; set; } = "";
 
         [Category("QUADANIX Settings")]
         [Description("If you choice true, when it send completed that will delete this file")]
