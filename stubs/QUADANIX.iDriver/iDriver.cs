@@ -97,12 +97,12 @@ namespace QUADANIX
         private int waitingTime = 3000;
 
         /// <summary>
-        /// Loads the tags and raises ConstructionCompleted once, on a worker thread: in a program with a message loop
+        /// Loads the tags and raises ConstructionCompleted once, on a worker thread: in a WinForms program
         /// once that loop runs (so after the form's InitializeComponent), else WaitingTime ms after the last setting.
         /// </summary>
         public iDriver()
         {
-            var context = SynchronizationContext.Current;
+            var context = SynchronizationContext.Current as System.Windows.Forms.WindowsFormsSynchronizationContext;
             if (context != null)
                 context.Post(_ => new Thread(Construct) { IsBackground = true }.Start(), null);
             else
