@@ -30,12 +30,18 @@ namespace QUADANIX.Tests
         }
 
         // The component joined to a driver as the designer joins them; returns once the driver's construction completed.
+        // The driver is made without the test runner's synchronization context, which would let it complete at once,
+        // and is let go (WaitingTime) only when the component and this test are listening.
         static iWebAPI Host(string tagFile, string host, uint port)
         {
-            var driver = NewDriver(tagFile);
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            var driver = new iDriver { ProjectFile = tagFile };
+            SynchronizationContext.SetSynchronizationContext(context);
             var webApi = new iWebAPI { Driver = driver, Host = host, Port = port };
             var completed = new ManualResetEventSlim();
             driver.ConstructionCompleted += completed.Set;
+            driver.WaitingTime = 200;
             Assert.True(completed.Wait(10000));
             return webApi;
         }
