@@ -97,8 +97,8 @@ namespace QUADANIX
         private int waitingTime = 3000;
 
         /// <summary>
-        /// Loads the tags and raises ConstructionCompleted once, on a worker thread: in a WinForms program
-        /// once that loop runs (so after the form's InitializeComponent), else WaitingTime ms after the last setting.
+        /// Loads the tags and raises ConstructionCompleted once, on a worker thread: in a WinForms program with a
+        /// message loop once that loop runs (so after the form's InitializeComponent), else WaitingTime ms after the last setting.
         /// </summary>
         public iDriver()
         {

@@ -30,14 +30,10 @@ namespace QUADANIX.Tests
         }
 
         // The component joined to a driver as the designer joins them; returns once the driver's construction completed.
-        // The driver is made without the test runner's synchronization context, which would let it complete at once,
-        // and is let go (WaitingTime) only when the component and this test are listening.
+        // The driver is let go (WaitingTime) only when the component and this test are listening.
         static iWebAPI Host(string tagFile, string host, uint port)
         {
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
             var driver = new iDriver { ProjectFile = tagFile };
-            SynchronizationContext.SetSynchronizationContext(context);
             var webApi = new iWebAPI { Driver = driver, Host = host, Port = port };
             var completed = new ManualResetEventSlim();
             driver.ConstructionCompleted += completed.Set;
