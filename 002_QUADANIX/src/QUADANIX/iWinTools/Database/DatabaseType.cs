@@ -1,0 +1,10 @@
+namespace QUADANIX.iWinTools.Database
+{
+    /// <summary>
+    /// The database server a setting points at.
+    /// </summary>
+    public enum DatabaseType
+    {
+        MySQL
+    }
+}
