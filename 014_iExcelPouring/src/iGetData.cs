@@ -246,7 +246,8 @@ namespace iExcelPouring
             }
             catch (Exception)
             {
-
+                // A failed read leaves the connection open; closed here so the next request can connect again.
+                _conn.Close();
             }
 
         }
