@@ -57,6 +57,7 @@ namespace QUADANIX.BlockchainPublisher
                 'name': 'logs',
                 'outputs': [
                     {'internalType': 'address', 'name': 'logger', 'type': 'address'},
+                    {'internalType': 'string', 'name': 'cid', 'type': 'string'},
                     {'internalType': 'bytes32', 'name': 'cidHash', 'type': 'bytes32'},
                     {'internalType': 'bytes32', 'name': 'expectedLastHash', 'type': 'bytes32'},
                     {'internalType': 'bytes32', 'name': 'actualLastHash', 'type': 'bytes32'},
@@ -66,6 +67,27 @@ namespace QUADANIX.BlockchainPublisher
                 ],
                 'stateMutability': 'view',
                 'type': 'function'
+            },
+            {
+                'anonymous': false,
+                'inputs': [
+                    {'indexed': true, 'internalType': 'uint256', 'name': 'logId', 'type': 'uint256'},
+                    {'indexed': false, 'internalType': 'string', 'name': 'cid', 'type': 'string'},
+                    {'indexed': false, 'internalType': 'bytes32', 'name': 'expectedHash', 'type': 'bytes32'},
+                    {'indexed': true, 'internalType': 'address', 'name': 'logger', 'type': 'address'}
+                ],
+                'name': 'LogSubmitted',
+                'type': 'event'
+            },
+            {
+                'anonymous': false,
+                'inputs': [
+                    {'indexed': true, 'internalType': 'uint256', 'name': 'logId', 'type': 'uint256'},
+                    {'indexed': false, 'internalType': 'uint8', 'name': 'status', 'type': 'uint8'},
+                    {'indexed': false, 'internalType': 'bytes32', 'name': 'actualHash', 'type': 'bytes32'}
+                ],
+                'name': 'VerificationResult',
+                'type': 'event'
             }
         ]".Replace("'", "\"");
 
@@ -138,7 +160,7 @@ namespace QUADANIX.BlockchainPublisher
         /// <summary>
         /// Submit CID to blockchain - Chainlink FDC will verify
         /// </summary>
-        public async System.Threading.Tasks.Task<(bool success, ulong logId, string message)> SubmitLogAsync(
+        public async System.Threading.Tasks.Task<(bool success, ulong logId, string message, string txHash)> SubmitLogAsync(
             string cid,
             string lastHash,
             string dataType)
@@ -184,14 +206,16 @@ namespace QUADANIX.BlockchainPublisher
                     retries++;
                 }
 
-                if (txReceipt != null)
+                if (txReceipt == null)
                 {
-                    // A receipt status of zero means the transaction was mined but reverted, so no
-                    // log was created.
-                    if (txReceipt.Status.Value.IsZero)
-                    {
-                        return (false, 0, "Transaction failed on blockchain");
-                    }
+                    return (false, 0, $"No receipt for transaction {txHash} yet", txHash);
+                }
+
+                // A receipt status of zero means the transaction was mined but reverted, so no
+                // log was created.
+                if (txReceipt.Status.Value.IsZero)
+                {
+                    return (false, 0, "Transaction failed on blockchain", txHash);
                 }
 
                 // Decode the LogSubmitted event to get the exact log ID
@@ -201,7 +225,7 @@ namespace QUADANIX.BlockchainPublisher
                 if (logSubmittedEvents.Count > 0)
                 {
                     ulong submittedLogId = (ulong)logSubmittedEvents[0].Event.LogId;
-                    return (true, submittedLogId, $"Submitted to blockchain. Log ID: {submittedLogId}. Chainlink verification started...");
+                    return (true, submittedLogId, $"Submitted to blockchain. Log ID: {submittedLogId}. Chainlink verification started...", txHash);
                 }
 
                 // Fallback: Query the total log count to find the log we just created
@@ -210,13 +234,13 @@ namespace QUADANIX.BlockchainPublisher
                 // count query. Otherwise the id returned belongs to a later log.
                 ulong assignedLogId = currentLogCount - 1;  // The log we just created is the last one (0-indexed)
 
-                return (true, assignedLogId, $"Submitted to blockchain. Log ID: {assignedLogId} (fallback). Chainlink verification started...");
+                return (true, assignedLogId, $"Submitted to blockchain. Log ID: {assignedLogId} (fallback). Chainlink verification started...", txHash);
             }
             catch (Exception ex)
             {
                 // Any exception, including RPC or signing errors, is returned as a failed result
                 // rather than thrown. Callers must check success.
-                return (false, 0, $"Chainlink submission failed: {ex.Message}");
+                return (false, 0, $"Chainlink submission failed: {ex.Message}", null);
             }
         }
 
@@ -416,7 +440,7 @@ namespace QUADANIX.BlockchainPublisher
         /// Get total number of logs on blockchain
         /// ✅ Uses getLogCount() function with fallback
         /// </summary>
-        private async System.Threading.Tasks.Task<ulong> GetLogCountAsync()
+        public async System.Threading.Tasks.Task<ulong> GetLogCountAsync()
         {
             if (_contract == null)
             {
@@ -522,7 +546,7 @@ namespace QUADANIX.BlockchainPublisher
             public string DataType { get; set; }  // "DATA" or "ALARM"
             public string Status { get; set; }    // "PENDING", "VERIFIED", "INVALID"
 
-            public string GetShortCid() => this.CidHash?.Length > 12 ? this.CidHash.Substring(0, 12) + this.CidHash : this.CidHash;
+            public string GetShortCid() => this.CidHash?.Length > 12 ? this.CidHash.Substring(0, 12) + "..." : this.CidHash;
 
             public Color GetStatusColor()
             {

@@ -45,6 +45,11 @@ namespace QUADANIX.BlockchainPublisher
         private HttpClient _httpClient;
 
         /// <summary>
+        /// Address of the Pinata API that every call goes to.
+        /// </summary>
+        public string ApiUrl { get; set; } = "https://api.pinata.cloud";
+
+        /// <summary>
         /// Configure Pinata API keys.
         /// </summary>
         public void Configure(string pinataApiKey, string pinataSecretApiKey)
@@ -173,7 +178,7 @@ namespace QUADANIX.BlockchainPublisher
                     formData.Add(metadataContent, "pinataMetadata");
 
                     var response = await _httpClient.PostAsync(
-                        "https://api.pinata.cloud/pinning/pinFileToIPFS",
+                        $"{ApiUrl}/pinning/pinFileToIPFS",
                         formData);
 
                     if (response.IsSuccessStatusCode)
@@ -226,7 +231,7 @@ namespace QUADANIX.BlockchainPublisher
                 // The CID is placed in the path as given, with no escaping or empty check; an
                 // empty CID sends a request ending in unpin/.
                 var response = await _httpClient.DeleteAsync(
-                    $"https://api.pinata.cloud/pinning/unpin/{cid}");
+                    $"{ApiUrl}/pinning/unpin/{cid}");
 
                 // Any non-success status and any exception both give false, so the caller cannot
                 // tell a missing pin from a network failure.
@@ -250,7 +255,7 @@ namespace QUADANIX.BlockchainPublisher
                 _httpClient.DefaultRequestHeaders.Add("pinata_secret_api_key", _pinataSecretApiKey);
 
                 var response = await _httpClient.GetAsync(
-                    "https://api.pinata.cloud/data/pinList?status=pinned");
+                    $"{ApiUrl}/data/pinList?status=pinned");
 
                 if (response.IsSuccessStatusCode)
                 {

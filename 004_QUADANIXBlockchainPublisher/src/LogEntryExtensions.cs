@@ -8,14 +8,14 @@ namespace QUADANIX.BlockchainPublisher
         /// Cuts a CID longer than 12 characters to its first 12 plus "..."; a null or short CID is
         /// returned unchanged.
         /// </summary>
-        public static string GetShortCid(this LogEntry log)
+        public static string GetShortCid(this BlockchainPublisher.LogEntry log)
         {
             if (log.CidHash?.Length > 12)
                 return log.CidHash.Substring(0, 12) + "...";
             return log.CidHash;
         }
 
-        public static Color GetStatusColor(this LogEntry log)
+        public static Color GetStatusColor(this BlockchainPublisher.LogEntry log)
         {
             // Status matching is exact and case-sensitive; any other value, including null, falls
             // to gray.
@@ -31,7 +31,7 @@ namespace QUADANIX.BlockchainPublisher
         /// <summary>
         /// Uses the same status strings as GetStatusColor, so both must change together.
         /// </summary>
-        public static string GetStatusIcon(this LogEntry log)
+        public static string GetStatusIcon(this BlockchainPublisher.LogEntry log)
         {
             switch (log.Status)
             {

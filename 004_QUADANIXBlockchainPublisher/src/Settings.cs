@@ -11,6 +11,7 @@ namespace QUADANIX.BlockchainPublisher
     {
         public string PinataApiKey { get; set; } = "";
         public string PinataSecretApiKey { get; set; } = "";
+        public string PinataApiUrl { get; set; } = "https://api.pinata.cloud";
         public string RpcUrl { get; set; } = "https://rpc.sepolia.org";
         public string ContractAddress { get; set; } = "";
         public string WalletAddress { get; set; } = "";

@@ -10,8 +10,8 @@ namespace QUADANIX.BlockchainPublisher
     public class SettingsManager
     {
         private const string APP_NAME = "QUADANIX_BlockchainPublisher";
-        private const string SETTINGS_FILE = @"%APPDATA%\QUADANIX\BlockchainPublisher\settings.json";
-        private const string HISTORY_FILE = @"%APPDATA%\QUADANIX\BlockchainPublisher\history.json";
+        private static readonly string SETTINGS_FILE = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QUADANIX", "BlockchainPublisher", "settings.json");
+        private static readonly string HISTORY_FILE = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QUADANIX", "BlockchainPublisher", "history.json");
 
         /// <summary>
         /// Any read or parse failure yields defaults instead of throwing, so a corrupt file
