@@ -311,7 +311,7 @@ namespace QUADANIX.BlockchainPublisher
             // 
             // gridHistory
             // 
-            this.gridHistory.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.gridHistory.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.gridHistory.AllowUserToAddRows = false;
             this.gridHistory.AllowUserToDeleteRows = false;
             this.gridHistory.Dock = System.Windows.Forms.DockStyle.Fill;

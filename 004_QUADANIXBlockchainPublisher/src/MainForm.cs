@@ -176,6 +176,7 @@ namespace QUADANIX.BlockchainPublisher
             }
 
             gridRecords.DataSource = _records;
+            gridRecords.AutoResizeColumns();
             txtResult.Text = "";
             lblFile.Text = path;
             if (_chainFilePath == null)
