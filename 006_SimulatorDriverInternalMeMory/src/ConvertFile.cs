@@ -91,7 +91,7 @@ namespace SimulatorDriverInternalMeMory
                }
                
                    SaveFileDialog SaveFileVar = new SaveFileDialog();
-                   SaveFileVar.InitialDirectory = "C:\\Program Files\\ATPro\\ATDriverServer\\Project Files";
+                   SaveFileVar.InitialDirectory = Path.Combine(Properties.Settings.Default.DriverServerFolder, "Project Files");
                    SaveFileVar.Title = "Save Xml File";
                    SaveFileVar.DefaultExt = "xml";
                    SaveFileVar.FilterIndex = 2;
@@ -121,7 +121,7 @@ namespace SimulatorDriverInternalMeMory
             // Init.DFI holds the startup project path on its first line and an empty second line.
             FileStream Init_fs;
 
-            string driverInitPath = "C:\\Program Files\\ATPro\\ATDriverServer\\Project Files\\Init.DFI";
+            string driverInitPath = Path.Combine(Properties.Settings.Default.DriverServerFolder, "Project Files", "Init.DFI");
             // Both branches write the same two lines; deleting first makes sure nothing of the old
             // file's content is left after them.
             if (System.IO.File.Exists(driverInitPath))
@@ -174,10 +174,10 @@ namespace SimulatorDriverInternalMeMory
             Thread.Sleep(2000);
             // The server is only restarted when its install directory exists; otherwise the
             // instances killed above stay stopped.
-            if (System.IO.Directory.Exists("C:\\Program Files\\ATPro\\ATDriverServer"))
+            if (System.IO.Directory.Exists(Properties.Settings.Default.DriverServerFolder))
             {
                     Process process = new Process();
-                    process.StartInfo.FileName = "C:\\Program Files\\ATPro\\ATDriverServer\\ATDriver Server";
+                    process.StartInfo.FileName = Path.Combine(Properties.Settings.Default.DriverServerFolder, "ATDriver Server");
                     process.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
                     process.Start();
                 

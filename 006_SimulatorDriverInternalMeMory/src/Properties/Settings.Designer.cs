@@ -12,5 +12,14 @@ namespace SimulatorDriverInternalMeMory.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("C:\\Program Files\\ATPro\\ATDriverServer")]
+        public string DriverServerFolder {
+            get {
+                return ((string)(this["DriverServerFolder"]));
+            }
+        }
     }
 }
