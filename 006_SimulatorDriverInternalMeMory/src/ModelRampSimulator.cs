@@ -100,8 +100,9 @@ namespace SimulatorDriverInternalMeMory
                 {
                     timerIntervalScanRamp.Interval = (double)Convert.ToInt16(SampleTime); ;
                 }
-                // Each call adds another Elapsed handler, so running twice on the same instance
-                // makes every tick run the ramp twice.
+                // The handler is taken off before it is added, so a second run still writes each tag
+                // once per tick.
+                timerIntervalScanRamp.Elapsed -= TimerIntervalScanRamp_Elapsed;
                 timerIntervalScanRamp.Elapsed += TimerIntervalScanRamp_Elapsed;
                 timerIntervalScanRamp.Start();
             }

@@ -103,7 +103,8 @@ namespace SimulatorDriverInternalMeMory
             {
                 timerIntervalScanSin.Interval = (double)Convert.ToInt16(SampleTime); ;
             }
-            // Handlers pile up on repeated runs just as in the ramp model.
+            // Taken off before it is added, as in the ramp model.
+            timerIntervalScanSin.Elapsed -= TimerIntervalScanSin_Elapsed;
             timerIntervalScanSin.Elapsed += TimerIntervalScanSin_Elapsed;
             timerIntervalScanSin.Start();
         }

@@ -101,6 +101,7 @@ namespace SimulatorDriverInternalMeMory
                 // Fixed 1000 ms scan, so on/off times shorter than a second or not multiples of it
                 // are only roughly honoured.
                 timerIntervalScanSquare.Interval = 1000;
+                timerIntervalScanSquare.Elapsed -= TimerIntervalScanSquare_Elapsed;
                 timerIntervalScanSquare.Elapsed += TimerIntervalScanSquare_Elapsed;
                 timerIntervalScanSquare.Start();
             }
