@@ -25,6 +25,11 @@ namespace SimulatorDriverInternalMeMory
         public Simulator()
         {
             InitializeComponent();
+            // The ticks run on the window's thread, so a Stop can't fall inside a tick, whose end
+            // would start the timer again.
+            modelRampSimulator.timerIntervalScanRamp.SynchronizingObject = this;
+            modelSineSimulator.timerIntervalScanSin.SynchronizingObject = this;
+            modelSquareSimulator.timerIntervalScanSquare.SynchronizingObject = this;
         }
 
         #region Ramp
