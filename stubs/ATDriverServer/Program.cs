@@ -1,7 +1,7 @@
 // Stand-in for the driver server program of the SCADA runtime (a host program, not rebuilt here): it does nothing but
 // run until it is stopped, so that the tools that stop and restart the driver server (006's conversion, 003's
-// deployment) have a real process named "ATDriver Server" to stop and start. Under Mono it runs as
-// `mono "ATDriver Server.exe"`, and its process name is "ATDriver Server".
+// deployment) have a real process named "ATDriver Server" to stop and start. Under Mono, where a managed program's
+// process name is the runtime's, that process is the native "ATDriver Server" that the build bundles (see the csproj).
 using System;
 using System.Threading;
 
