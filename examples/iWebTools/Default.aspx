@@ -1,0 +1,29 @@
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" CodeBehind="Default.aspx.cs" Inherits="QUADANIX.Examples.Default" %>
+<%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="asp" %>
+<%@ Register Assembly="QUADANIX.iWebTools" Namespace="QUADANIX.iWebTools" TagPrefix="cc1" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title>iWebTools</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" />
+        <div style="width: 320px">
+            <cc1:iLogin ID="iLogin1" runat="server" RedirectPage="~/Default.aspx"
+                mySQLServerName="<%$ AppSettings:mySQLServerName %>" DatabaseName="<%$ AppSettings:DatabaseName %>"
+                User="<%$ AppSettings:User %>" Password="<%$ AppSettings:Password %>" />
+        </div>
+        <cc1:iUpdatePanel ID="iUpdatePanel1" runat="server" UpdateRate="1000">
+            <ContentTemplate>
+                <table>
+                    <tr><td>Motor</td><td><cc1:iButton ID="iButton1" runat="server" WebTagName="NewChannelNewDevice.Motor" Width="80px" /></td></tr>
+                    <tr><td>Running</td><td><cc1:iLight ID="iLight1" runat="server" WebTagName="NewChannelNewDevice.Motor" Text="&nbsp;" Width="80px" /></td></tr>
+                    <tr><td>Level</td><td><cc1:iTextBox ID="iTextBox1" runat="server" WebTagName="NewChannelNewDevice.Level" Width="80px" /></td></tr>
+                    <tr><td>Level status</td><td><cc1:iStatus ID="iStatus1" runat="server" WebTagName="NewChannelNewDevice.Level" Text="&nbsp;" Width="80px" /></td></tr>
+                </table>
+            </ContentTemplate>
+        </cc1:iUpdatePanel>
+    </form>
+</body>
+</html>
