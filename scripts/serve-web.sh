@@ -11,6 +11,7 @@ site=$(cd "$1" && pwd) || exit 1
 fastcgi=$2
 http=$3
 work=$(mktemp -d "${TMPDIR:-/tmp}/serve-web.XXXXXX")
+chmod 755 "$work"  # nginx workers (user nobody under root) keep large request bodies there
 cat > "$work/nginx.conf" <<EOF
 daemon off;
 pid $work/nginx.pid;
