@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace SvgAssetExplorer;
+
+public partial class App : Application
+{
+}
