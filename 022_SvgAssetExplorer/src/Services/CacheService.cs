@@ -37,6 +37,9 @@ public sealed class CacheService
             return true;
         }
 
+        // A path saved earlier whose PNG is gone, or whose archive has changed since, is cleared so
+        // the thumbnail is rendered again.
+        asset.ThumbnailPath = string.Empty;
         return false;
     }
 }

@@ -38,8 +38,7 @@ public sealed class ThumbnailService
             var entry = archive.Entries.FirstOrDefault(item => !item.IsDirectory && string.Equals(item.Key, asset.EntryPath, StringComparison.Ordinal));
             if (entry is null)
             {
-                // A missing entry or unparsable SVG leaves no thumbnail and no error; the asset
-                // keeps its earlier ThumbnailPath.
+                // A missing entry or unparsable SVG leaves no thumbnail and no error.
                 return;
             }
 

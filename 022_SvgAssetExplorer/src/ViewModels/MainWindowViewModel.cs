@@ -201,7 +201,7 @@ public partial class MainWindowViewModel : ObservableObject
         allAssets.Clear();
         allAssets.AddRange(assets);
         // HasThumbnail is called for its side effect: it sets ThumbnailPath on assets whose cached
-        // PNG exists, so the background pass below renders only the rest.
+        // PNG exists and clears it on the rest, so the background pass below renders only those.
         foreach (var asset in allAssets)
         {
             cacheService.HasThumbnail(asset);
