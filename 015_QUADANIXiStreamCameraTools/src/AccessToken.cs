@@ -39,7 +39,7 @@ namespace QUADANIX.iStreamCameraTools
         /// <param name="password">Password to connect to the camera</param>
         public void Init(string userID, string password)
         {
-            string path = "https://openapi.easy4ip.com/openapi/accessToken";
+            string path = Parameters.OpenApiUrl + "accessToken";
             HttpWebRequest httpWebRequestToken = (HttpWebRequest)WebRequest.Create(path);
             httpWebRequestToken.Method = "POST";
             httpWebRequestToken.ContentType = "application/json";

@@ -28,7 +28,7 @@ namespace QUADANIX.iStreamCameraTools
         /// </summary>
         public HttpWebRequest Init()
         {
-            string path = "https://openapi.easy4ip.com/openapi/bindDeviceLive";
+            string path = Parameters.OpenApiUrl + "bindDeviceLive";
             HttpWebRequest httpWebRequestToken = (HttpWebRequest)WebRequest.Create(path);
             httpWebRequestToken.Method = "POST";
             httpWebRequestToken.ContentType = "application/json";
@@ -66,7 +66,7 @@ namespace QUADANIX.iStreamCameraTools
             // sent as quoted strings.
             contentBuilder.Append("\"streamId\": 1,");
             contentBuilder.AppendFormat("\"deviceId\": \"{0}\",", serialNumber);
-            contentBuilder.Append("\"channelId\": \"0\",");
+            contentBuilder.Append("\"channelId\": \"0\"");
             contentBuilder.Append("},\"id\": \"88\"}");
 
             // Using POST method to send request to server

@@ -28,7 +28,7 @@ namespace QUADANIX.iStreamCameraTools
         /// </summary>
         public HttpWebRequest Init()
         {
-            string path = "https://openapi.easy4ip.com/openapi/deviceOnline";
+            string path = Parameters.OpenApiUrl + "deviceOnline";
             HttpWebRequest httpWebRequestToken = (HttpWebRequest)WebRequest.Create(path);
             httpWebRequestToken.Method = "POST";
             httpWebRequestToken.ContentType = "application/json";
@@ -62,7 +62,7 @@ namespace QUADANIX.iStreamCameraTools
             contentBuilder.AppendFormat(" \"nonce\": \"{0}\"", parameter.Nonce);
             contentBuilder.Append("},\"params\": {");
             contentBuilder.AppendFormat("\"token\": \"{0}\",", token);
-            contentBuilder.AppendFormat("\"deviceId\": \"{0}\",", serialNumber);
+            contentBuilder.AppendFormat("\"deviceId\": \"{0}\"", serialNumber);
             contentBuilder.Append("},\"id\": \"88\"}");
 
             // Using POST method to send request to server

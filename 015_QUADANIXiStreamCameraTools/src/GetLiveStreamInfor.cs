@@ -25,7 +25,7 @@ namespace QUADANIX.iStreamCameraTools
         /// </summary>
         public HttpWebRequest Init()
         {
-            string path = "https://openapi.easy4ip.com/openapi/getLiveStreamInfo";
+            string path = Parameters.OpenApiUrl + "getLiveStreamInfo";
             HttpWebRequest httpWebRequestToken = (HttpWebRequest)WebRequest.Create(path);
             httpWebRequestToken.Method = "POST";
             httpWebRequestToken.ContentType = "application/json";
@@ -60,7 +60,7 @@ namespace QUADANIX.iStreamCameraTools
             contentBuilder.Append("},\"params\": {");
             contentBuilder.AppendFormat("\"token\": \"{0}\",", token);
             contentBuilder.AppendFormat("\"deviceId\": \"{0}\",", serialNumber);
-            contentBuilder.Append("\"channelId\": \"0\",");
+            contentBuilder.Append("\"channelId\": \"0\"");
             contentBuilder.Append("},\"id\": \"88\"}");
 
             // Using POST method to send request to server

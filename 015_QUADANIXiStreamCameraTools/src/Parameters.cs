@@ -6,6 +6,11 @@ namespace QUADANIX.iStreamCameraTools
     public class Parameters
     {
         /// <summary>
+        /// Address of the cloud's open API, which every request is sent to
+        /// </summary>
+        public static string OpenApiUrl { get; set; } = "https://openapi.easy4ip.com/openapi/";
+
+        /// <summary>
         /// Timestamp
         /// </summary>
         public long Time { get; set; }
