@@ -8,7 +8,11 @@ namespace SmsServerTool
 {
     public class DataProvider
     {
-        private string connectionSTR = "datasource = 203.0.113.10;port=3306;DATABASE =SmsServerTool;username=root;password=<password>";
+        /// <summary>
+        /// The MySQL server and database that each new DataProvider connects to.
+        /// </summary>
+        public static string ConnectionString { get; set; } = "datasource = 203.0.113.10;port=3306;DATABASE =SmsServerTool;username=root;password=<password>";
+        private string connectionSTR = ConnectionString;
         /// <summary>
         /// Each space-separated token containing '@' is bound in order to the next value, so values
         /// must follow placeholder order.
