@@ -8,6 +8,9 @@ using System.Windows.Forms.Design;
 
 namespace QUADANIX.ToolExtensions.PropertyEditor
 {
+    // Control is also the name of the namespace QUADANIX.ToolExtensions.Control, which is nearer than the using above.
+    using Control = System.Windows.Forms.Control;
+
     /// <summary>
     /// A property editor built from one edit control: a form is shown modally, any other control as a drop-down;
     /// then GetEditedValue gives the new value.

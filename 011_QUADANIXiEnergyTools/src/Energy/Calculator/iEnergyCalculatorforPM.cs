@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using QUADANIX.ToolExtensions;
 using QUADANIX.ToolExtensions.TagCollection;
 using QUADANIX.ToolExtensions.Data;
-using QUADANIX.ToolExtensions.States;
 using QUADANIX.iEnergyTools.Core;
 using QUADANIX.iEnergyTools.Core.Handler;
 using QUADANIX.ToolExtensions.ExtensionMethods;
