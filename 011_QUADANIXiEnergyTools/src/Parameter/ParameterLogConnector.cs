@@ -1,3 +1,4 @@
+using System.Globalization;
 using QUADANIX.iEnergyTools.Core.Database;
 using MySql.Data.MySqlClient;
 
@@ -93,19 +94,19 @@ namespace QUADANIX.iEnergyTools.Parameter
                             $"('{field.StartTime:yyyy-MM-dd HH:mm:ss}', " +
                             $"'{field.EndTime:yyyy-MM-dd HH:mm:ss}', " +
                             $"'{parameterName}', '{parameterTagName}', " +
-                            $"{field.Maximum}, " +
+                            $"{field.Maximum.ToString(CultureInfo.InvariantCulture)}, " +
                             $"{(int) field.TimeUnit}, " +
                             $"{(int) 0}), " +
                             $"('{field.StartTime:yyyy-MM-dd HH:mm:ss}', " +
                             $"'{field.EndTime:yyyy-MM-dd HH:mm:ss}', " +
                             $"'{parameterName}', '{parameterTagName}', " +
-                            $"{field.Average}, " +
+                            $"{field.Average.ToString(CultureInfo.InvariantCulture)}, " +
                             $"{(int) field.TimeUnit}, " +
                             $"{(int) 1}), " +
                             $"('{field.StartTime:yyyy-MM-dd HH:mm:ss}', " +
                             $"'{field.EndTime:yyyy-MM-dd HH:mm:ss}', " +
                             $"'{parameterName}', '{parameterTagName}', " +
-                            $"{field.Minimum}, " +
+                            $"{field.Minimum.ToString(CultureInfo.InvariantCulture)}, " +
                             $"{(int) field.TimeUnit}, " +
                             $"{(int) 2}) " +
                             $"on duplicate key update `value` = values(`value`);";

@@ -82,6 +82,13 @@ namespace QUADANIX.iEnergyTools.Parameter.Reporter
         public string Content { get; set; } = "QUADANIX Lab";
 
         /// <summary>
+        /// Path of the Excel template of the report.
+        /// </summary>
+        [System.ComponentModel.Category("QUADANIX - Report Settings")]
+        [System.ComponentModel.Description("Path of the Excel template of the report.")]
+        public string TemplateFilePath { get; set; } = @"C:\Program Files\CalreZa\QUADANIX\Reports\iEnergyTool_ParameterTemplate.xlsm";
+
+        /// <summary>
         /// Enter the parameter name collection.
         /// </summary>
         [System.ComponentModel.Category("QUADANIX - Report Settings")]
@@ -165,8 +172,8 @@ namespace QUADANIX.iEnergyTools.Parameter.Reporter
             exporter.FromDateTime = FromDateTime;
             exporter.ToDateTime = ToDateTime;
             exporter.FilePath = saveFileDialog.FileName;
-            exporter.TemplateFilePath = @"C:\Program Files\CalreZa\QUADANIX\Reports\iEnergyTool_ParameterTemplate.xlsm";
-            // The exporter fills the fixed template with the last query result; on success the
+            exporter.TemplateFilePath = TemplateFilePath;
+            // The exporter fills the template with the last query result; on success the
             // saved file is opened with its associated program.
             bool ok = exporter.Export(dataTable);
             if (ok)

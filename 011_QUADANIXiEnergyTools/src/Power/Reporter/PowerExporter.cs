@@ -70,7 +70,7 @@ namespace QUADANIX.iEnergyTools.Power.Reporter
                 worksheet = workbook.Worksheets[3];
                 worksheet.Name = "Price Group";
                 FillDataGroupReport(dataPrice);
-                FormatWorksheetGroupReport(dataTableGroup, dataEnergy.GetLength(0));
+                FormatWorksheetGroupReport(dataTableGroup, dataPrice.GetLength(0));
                 // The same cell gets the price unit on the price sheet.
                 worksheet.Range["A20"].Value2 = "PRICE ("+ PriceUnit + ")";
 

@@ -42,6 +42,9 @@ namespace QUADANIX.iEnergyTools.Power.Reporter
         [Category("QUADANIX - Report Settings")]
         [Description("Content of report.")]
         public string Content { get; set; } = "QUADANIX Lab";
+        [Category("QUADANIX - Report Settings")]
+        [Description("Path of the Excel template of the report.")]
+        public string TemplateFilePath { get; set; } = @"C:\Program Files\CalreZa\QUADANIX\Reports\iEnergyTool_EnergyTemplate.xlsm";
         #endregion
 
         #region Data Settings
@@ -566,8 +569,8 @@ namespace QUADANIX.iEnergyTools.Power.Reporter
             exporter.FromDateTime = FromDateTime;
             exporter.ToDateTime = ToDateTime;
             exporter.FilePath = saveFileDialog.FileName;
-            // The template is read from this fixed install path.
-            exporter.TemplateFilePath = @"C:\Program Files\CalreZa\QUADANIX\Reports\iEnergyTool_EnergyTemplate.xlsm";
+            // The template is read from the install path unless TemplateFilePath names another.
+            exporter.TemplateFilePath = TemplateFilePath;
             exporter.EnergyUnit = EnergyUnit;
             exporter.PriceUnit = PriceUnit;
 
