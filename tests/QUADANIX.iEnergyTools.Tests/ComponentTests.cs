@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using QUADANIX.iEnergyTools.Core;
+using QUADANIX.iEnergyTools.Core.Database;
 using QUADANIX.iEnergyTools.Core.Extensions;
 using QUADANIX.iEnergyTools.Energy.Calculator;
 using QUADANIX.iEnergyTools.Energy.Logger;
@@ -102,6 +103,7 @@ namespace QUADANIX.Tests
         public void LoggersUpsertPowerLogRowsOnEverySampleOrPerPeriod()
         {
             DropDatabase(Db);
+            DatabaseSettings energyLog = Database(Db, "power_log"), priceLog = Database(Db, "power_log");
             try
             {
                 // The energy logger resumes from the row of the current hour and rewrites it at every sample.
@@ -118,7 +120,7 @@ namespace QUADANIX.Tests
                 {
                     Driver = driver, PowerTagName = "Plant.Power", DeviceName = "Pump 1", GroupName = "Pumps", Direction = Direction.Positive, LogOnlyReset = false,
                     PowerSettings = new PowerSettings { SamplingTime = 1000, Capacity = 5000, PowerUnit = PowerUnit.W, EnergyUnit = EnergyUnit.Wh, TimeUnit = TimeUnit.Hour },
-                    DatabaseLog = Database(Db, "power_log"),
+                    DatabaseLog = energyLog,
                 };
                 // The price logger writes the cost of each closed minute at 2 a Wh, so 2 a second.
                 new iThreeRatePriceLogger
@@ -126,7 +128,7 @@ namespace QUADANIX.Tests
                     Driver = driver, PowerTagName = "Plant.Power", DeviceName = "Pump 1", GroupName = "Pumps", Direction = Direction.Positive,
                     OffPeakHourRate = "\"2\"", StandardHourRate = "\"2\"", PeakHourRate = "\"2\"",
                     PowerSettings = new PowerSettings { SamplingTime = 1000, Capacity = 5000, PowerUnit = PowerUnit.W, EnergyUnit = EnergyUnit.Wh, TimeUnit = TimeUnit.Minute },
-                    DatabaseLog = Database(Db, "power_log"),
+                    DatabaseLog = priceLog,
                 };
                 const string select = "select `start_time`, `end_time`, `value`, `direction`, `time_unit` from `power_log` " +
                     "where `data_type` = @type and `device_name` = 'Pump 1' and `group_name` = 'Pumps' and `device_tag_name` = 'Plant.Power'";
@@ -143,6 +145,7 @@ namespace QUADANIX.Tests
             }
             finally
             {
+                StopLogging(1000, energyLog, priceLog);
                 DropDatabase(Db);
             }
         }
@@ -156,6 +159,7 @@ namespace QUADANIX.Tests
         public void ParameterLoggerUpsertsMaximumAverageAndMinimumRows()
         {
             DropDatabase(Db);
+            DatabaseSettings log = Database(Db, "parameter_log");
             try
             {
                 iDriver driver = PlantDriver("Temperature=10");
@@ -163,7 +167,7 @@ namespace QUADANIX.Tests
                 {
                     Driver = driver, ParameterTagName = "Plant.Temperature", ParameterName = "Temperature", LogOnlyReset = false, DecimalPlaces = 2,
                     ParameterSettings = new Settings { SamplingTime = 200, TimeUnit = TimeUnit.Hour, LowThreshold = 0, HighThreshold = 1000 },
-                    DatabaseLog = Database(Db, "parameter_log"),
+                    DatabaseLog = log,
                 };
                 Assert.True(WaitUntil(() => driver.GetTagByName("Plant.Temperature") != null, 5000));
                 System.Threading.Thread.Sleep(1000);
@@ -180,6 +184,7 @@ namespace QUADANIX.Tests
             }
             finally
             {
+                StopLogging(200, log);
                 DropDatabase(Db);
             }
         }

@@ -63,6 +63,16 @@ namespace QUADANIX.Tests
             TableName = table
         };
 
+        /// <summary>
+        /// Ends the writes of loggers, which run as long as the process: a database name that is no SQL name makes their
+        /// "create database" fail, so they write nothing more; then a sample's time lets a write under way end.
+        /// </summary>
+        public static void StopLogging(int samplingTime, params DatabaseSettings[] logs)
+        {
+            foreach (DatabaseSettings log in logs) log.DatabaseName = "t011 stopped";
+            Thread.Sleep(samplingTime + 500);
+        }
+
         public static void DropDatabase(string name) => Query(null, $"drop database if exists `{name}`");
 
         public static List<object[]> Query(string database, string sql, params (string name, object value)[] parameters)
