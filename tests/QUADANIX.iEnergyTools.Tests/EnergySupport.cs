@@ -28,8 +28,8 @@ namespace QUADANIX.Tests
         }
 
         /// <summary>
-        /// A driver on the tag file, made as in a program without a message loop: xunit's synchronization context would
-        /// run its construction only when one of its few threads is free.
+        /// A driver on the tag file, made as in a program without a message loop: a synchronization context on the test's
+        /// thread (xunit's, or the one a form made on that thread leaves) would run its construction late or never.
         /// </summary>
         public static iDriver Driver(string tagFile)
         {
