@@ -24,7 +24,7 @@ public class AppConfig
     // Agent Settings
     public bool IsAgentEnabled { get; set; } = false;
     public int AgentPort { get; set; } = 8085;
-    public string AgentToken { get; set; } = "<agent-token>";
+    public string AgentToken { get; set; } = "ATPublishCloudSecretKey123";
     /// <summary>
     /// Agent user names are compared case-insensitively.
     /// </summary>
