@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,7 +14,7 @@ namespace QUADANIX.Tests
 {
     /// <summary>
     /// The database t018_quadanix with the schema of 005_SelviVo/schema.sql and two accounts, named in the program's
-    /// configuration (here the test assembly's) as MySQL_Method reads it.
+    /// configuration (here the test assembly's App.config) as MySQL_Method reads it.
     /// </summary>
     public class AccountsDatabase : IDisposable
     {
@@ -28,12 +27,6 @@ namespace QUADANIX.Tests
             Execute(null, $"DROP DATABASE IF EXISTS {Database}; CREATE DATABASE {Database}");
             Execute(Database, File.ReadAllText(Path.Combine(root, "005_SelviVo", "schema.sql")));
             Execute(Database, "INSERT INTO useraccount (Username, Password, Role) VALUES ('admin', 'admin123', 'Admin'), ('op', 'op123', 'Operator')");
-
-            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            config.ConnectionStrings.ConnectionStrings.Remove("MySQL_Method");
-            config.ConnectionStrings.ConnectionStrings.Add(new ConnectionStringSettings("MySQL_Method", MySqlConnectionString(Database)));
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("connectionStrings");
         }
 
         public static void Execute(string database, string sql)
