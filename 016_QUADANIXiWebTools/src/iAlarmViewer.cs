@@ -85,14 +85,14 @@ namespace QUADANIX.iWebTools
 
             // Ensures the table exists so the select below returns an empty grid instead of
             // failing on a fresh server.
-            _conn_str = "create table if not exists alarmlog (DateTime Datetime NOT NULL, TagName VARCHAR(100) NOT NULl, TagAlias VARCHAR(100) NOT NULl, Value VARCHAR(45) NOT NULl, HighLevel VARCHAR(45) NOT NULl, LowLevel VARCHAR(45) NOT NULl, Status VARCHAR(200) NOT NULl, Acknowledged VARCHAR(45) NOT NULl )";
+            _conn_str = "create table if not exists " + TableName + " (DateTime Datetime NOT NULL, TagName VARCHAR(100) NOT NULl, TagAlias VARCHAR(100) NOT NULl, Value VARCHAR(45) NOT NULl, HighLevel VARCHAR(45) NOT NULl, LowLevel VARCHAR(45) NOT NULl, Status VARCHAR(200) NOT NULl, Acknowledged VARCHAR(45) NOT NULl )";
             _adp.SelectCommand = new MySqlCommand(_conn_str, _conn);
             _adp.SelectCommand.ExecuteNonQuery();
 
             _ds = new DataSet();
             // Newest first, at most MaxRowNum rows; e.g. with the default, LIMIT 0,20 gives the 20
-            // latest alarms. This reads alarmlog, not TableName.
-            _conn_str = "select * from alarmlog order by Datetime DESC LIMIT 0," + MaxRowNum.ToString() + "";
+            // latest alarms.
+            _conn_str = "select * from " + TableName + " order by Datetime DESC LIMIT 0," + MaxRowNum.ToString() + "";
 
             _adp.SelectCommand = new MySqlCommand(_conn_str, _conn);
             // Do_Update reads the result by the table name "alarm", so both names must stay the
