@@ -335,11 +335,12 @@ namespace WebDataRepoter
                     string strfilter = "from " + TableName + " where DateTime >= '" + strFrom + "' and DateTime <= '" + strTo + "'";     
                    
                     // For aliases A and B the minimum query becomes "select 'Minimum' as
-                    // 'Statistics', min(A) as 'A', min(B) as 'B'".
+                    // 'Statistics', min(A + 0) as 'A', min(B + 0) as 'B'". The data logger keeps
+                    // its values as text, so "+ 0" makes min and max compare them as numbers.
                     foreach (String al in _MyAlias)
                     {
-                        minstr = minstr + ", min(" + al + ") as '" + al + "'";
-                        maxstr = maxstr + ", max(" + al + ") as '" + al + "'";
+                        minstr = minstr + ", min(" + al + " + 0) as '" + al + "'";
+                        maxstr = maxstr + ", max(" + al + " + 0) as '" + al + "'";
                         avgstr = avgstr + ", round(avg(" + al + "), 2) as '" + al + "'";
                     }            
                     // UNION ALL keeps three rows in the order Minimum, Maximum, Average.
@@ -409,7 +410,8 @@ namespace WebDataRepoter
             {
                 mySQLExcel myExcel = new mySQLExcel();
                 myExcel.SavePath = _Path;
-                myExcel.FileName =this._FileName + " " + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
+                // The name Download sends (_FileName + ".xls").
+                myExcel.FileName = this._FileName;
                 myExcel.DataSet = _ds;
                 myExcel.BGColor = _MyBGColor;
                 myExcel.ChartType = ExcelChartType;
@@ -441,6 +443,11 @@ namespace WebDataRepoter
                 StreamFileToBrowser(_FileName + ".pdf", pdfData);
 
              }
+             // Response.End in StreamFileToBrowser ends the request by this abort; Mono sometimes
+             // does not raise it again after a catch that swallows it, and the page was then sent
+             // after the file.
+             catch (System.Threading.ThreadAbortException)
+             { throw; }
              catch (Exception ex)
              { }
         }
