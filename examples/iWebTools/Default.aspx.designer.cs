@@ -17,5 +17,17 @@ namespace QUADANIX.Examples
         protected global::QUADANIX.iWebTools.iTextBox iTextBox1;
 
         protected global::QUADANIX.iWebTools.iStatus iStatus1;
+
+        protected global::QUADANIX.iWebTools.iUpdatePanel iUpdatePanel2;
+
+        protected global::QUADANIX.iWebTools.iAlarmViewer iAlarmViewer1;
+
+        protected global::QUADANIX.iWebTools.iACKAlarmViewer iACKAlarmViewer1;
+
+        protected global::QUADANIX.iWebTools.iAlarmReporter iAlarmReporter1;
+
+        protected global::QUADANIX.iWebTools.iHistoricalTrend iHistoricalTrend1;
+
+        protected global::WebDataRepoter.iDataReporter iDataReporter1;
     }
 }
