@@ -17,10 +17,10 @@ namespace QUADANIX.Tests
     /// copy whose web.config points at this machine's services, with one more page that hosts the controls that 005's
     /// pages host (iLabel, iInput, iLogout) the way they do.
     /// </summary>
-    public sealed class WebSite : IDisposable
+    public class WebSite : IDisposable
     {
-        public const int FastCgiPort = 18163, HttpPort = 18164, WebPortPort = 18165;
-        public const string Database = "t016_quadanix";
+        public readonly int FastCgiPort, HttpPort, WebPortPort;
+        public readonly string Database;
         public readonly string Folder, TagFile;
         private readonly Process webPort, server;
         private readonly StringBuilder log = new StringBuilder();
@@ -43,8 +43,17 @@ namespace QUADANIX.Tests
 </ContentTemplate></cc1:iUpdatePanel>
 </form></body></html>";
 
-        public WebSite()
+        public WebSite() : this(18163, 18164, 18165, "t016_quadanix")
         {
+        }
+
+        /// <summary>The site on other ports and another database, for another fixture.</summary>
+        protected WebSite(int fastCgiPort, int httpPort, int webPortPort, string database)
+        {
+            FastCgiPort = fastCgiPort;
+            HttpPort = httpPort;
+            WebPortPort = webPortPort;
+            Database = database;
             Execute("drop database if exists " + Database);
             Folder = TestSupport.NewFolder();
             TagFile = Path.Combine(Folder, "Tag_file.XML");
@@ -142,7 +151,8 @@ namespace QUADANIX.Tests
         public class Response
         {
             public int Status;
-            public string Location, Body;
+            public string Location, Body, ContentType;
+            public byte[] Bytes;
         }
 
         private readonly string root;
@@ -193,12 +203,18 @@ namespace QUADANIX.Tests
                 response = (HttpWebResponse)e.Response;
             }
             using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
+            using (var bytes = new MemoryStream())
             {
-                var result = new Response { Status = (int)response.StatusCode, Location = response.Headers["Location"], Body = reader.ReadToEnd() };
-                if (fields == null)
-                    hidden = Regex.Matches(result.Body, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]+\" value=\"([^\"]*)\"")
-                        .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
+                response.GetResponseStream().CopyTo(bytes);
+                var result = new Response
+                {
+                    Status = (int)response.StatusCode, Location = response.Headers["Location"], ContentType = response.ContentType,
+                    Bytes = bytes.ToArray(), Body = Encoding.UTF8.GetString(bytes.ToArray()),
+                };
+                // A page got or posted back (not a file, not an async postback) gives the fields of the next postback.
+                var found = Regex.Matches(result.Body, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]+\" value=\"([^\"]*)\"");
+                if (fields == null || (!async && found.Count > 0))
+                    hidden = found.Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
                 return result;
             }
         }
