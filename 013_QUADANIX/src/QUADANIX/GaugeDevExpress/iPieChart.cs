@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
-using DevExpress.XtraCharts.Designer;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Utils;
 using DevExpress.XtraCharts;
 using QUADANIX;
 using QUADANIX.ToolExtensions.ExtensionMethods;
 using QUADANIX.Chart;
+using QUADANIX.iLEANTools.License;
 
 namespace QUADANIX.GaugeDevExpress
 {
@@ -104,6 +103,7 @@ namespace QUADANIX.GaugeDevExpress
         /// </summary>
         private void Driver_ConstructionCompleted()
         {
+            LicenseManagement.Instance.Start();
             try
             {
                 // Synchronize with the UI thread.
@@ -150,7 +150,7 @@ namespace QUADANIX.GaugeDevExpress
                     {
                         ITag tag = driver.GetTagByName(_tagName[count]);
                         count+=1;
-                        if (tag == null) return;
+                        if (tag == null) continue;
 
                         // Each handler hops back to the UI thread before touching the chart.
                         tag.TagValueChanged += (sender, e) => this.SynchronizedInvokeAction(() =>
@@ -196,7 +196,9 @@ namespace QUADANIX.GaugeDevExpress
                     // slice, legend item or tag subscription.
                     if (_collection.Length != 3) continue;
 
+                    // An unknown tag adds no slice either: it has no value to show.
                     ITag itemTag = driver.GetTagByName(_collection[0]);
+                    if (itemTag == null) continue;
                     // _tagName, _Legend and _LegendColor are appended in the same order as the
                     // points. Later loops rely on matching indices across these lists.
                     _tagName.Add(_collection[0]);
@@ -204,10 +206,10 @@ namespace QUADANIX.GaugeDevExpress
                     // The slice starts at the tag's value read at build time, and later changes
                     // arrive through TagValueChanged.
                     ser.Add(new SeriesPoint(_collection[1], new object[] { itemTag.Value }, index));
-                    _Legend.Add(new CustomLegendItem(Name = _collection[1]));
+                    _Legend.Add(new CustomLegendItem(_collection[1]));
                     _LegendColor.Add(Color.FromName(_collection[2]));
-                    ColorCake.Add(i - 1, _collection[2]);
-                    dictionaries.Add(itemTag, i - 1);
+                    ColorCake.Add(index, _collection[2]);
+                    dictionaries.Add(itemTag, index);
                     index += 1;
                 }
 

@@ -9,7 +9,8 @@ namespace QUADANIX.iLEANTools.License
 {
     public static class LicenseHelper
     {
-        private const string REQUEST_URI = @"http://203.0.113.10/license/api/license?serialkey={0}&product={1}&computerid={2}";
+        // The licence server's address is the setting LICENSE_SERVER (an environment variable), by default the maker's.
+        private static string REQUEST_URI => (Environment.GetEnvironmentVariable("LICENSE_SERVER") ?? "http://203.0.113.10") + "/license/api/license?serialkey={0}&product={1}&computerid={2}";
         private const string LICENSE_FOLDER_PATH = @"C:\Program Files\CalreZa\QUADANIX\License";
 
         public static void CreateLicenseFolderIfNotExists()

@@ -84,13 +84,21 @@ namespace QUADANIX.iLEANTools.License
         private string GetComputerID()
         {
             string serialNum = string.Empty;
-            System.Management.ManagementClass managementClass = new System.Management.ManagementClass("win32_processor");
-            System.Management.ManagementObjectCollection managementObjectCollection = managementClass.GetInstances();
-
-            foreach (System.Management.ManagementObject managementObject in managementObjectCollection)
+            try
             {
-                serialNum = managementObject.Properties["processorID"].Value.ToString();
-                break;
+                System.Management.ManagementClass managementClass = new System.Management.ManagementClass("win32_processor");
+                System.Management.ManagementObjectCollection managementObjectCollection = managementClass.GetInstances();
+
+                foreach (System.Management.ManagementObject managementObject in managementObjectCollection)
+                {
+                    serialNum = managementObject.Properties["processorID"].Value.ToString();
+                    break;
+                }
+            }
+            catch (System.NotImplementedException)
+            {
+                // Without WMI (as under Mono) no processor is listed: the ID stays empty and the check goes on, rather
+                // than ending the timer's tick before it restarts the timer.
             }
 
             return serialNum;
