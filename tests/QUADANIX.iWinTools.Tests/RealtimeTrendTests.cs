@@ -32,24 +32,6 @@ namespace QUADANIX.Tests
         }
 
         // Runs the window's messages until the condition holds (the curves exist once the driver has completed).
-        static bool Pump(Func<bool> condition, int milliseconds)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                try
-                {
-                    if (condition()) return true;
-                }
-                catch (NullReferenceException)
-                {
-                }
-                Thread.Sleep(10);
-            }
-            return false;
-        }
-
         static IPointList Points(iRealtimeTrend trend, string label) => trend.GraphPane.CurveList[label].Points;
 
         static double Last(iRealtimeTrend trend, string label) => Points(trend, label)[Points(trend, label).Count - 1].Y;

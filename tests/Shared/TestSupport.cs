@@ -39,11 +39,17 @@ namespace QUADANIX.Tests
             $"server={Setting("MYSQL_HOST", "127.0.0.1")};port={Setting("MYSQL_PORT", "3306")};uid={Setting("MYSQL_USER", "root")};" +
             $"pwd={Setting("MYSQL_PASSWORD", "quadanix")};" + (database == null ? "" : $"database={database};") + "SslMode=none;AllowPublicKeyRetrieval=true";
 
-        public static bool WaitUntil(Func<bool> condition, int milliseconds)
+        public static bool WaitUntil(Func<bool> condition, int milliseconds) => WaitUntil(condition, milliseconds, false);
+
+        /// <summary>WaitUntil on a thread that has windows: their messages run meanwhile.</summary>
+        public static bool Pump(Func<bool> condition, int milliseconds) => WaitUntil(condition, milliseconds, true);
+
+        static bool WaitUntil(Func<bool> condition, int milliseconds, bool pump)
         {
             var watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < milliseconds)
             {
+                if (pump) Application.DoEvents();
                 try
                 {
                     if (condition()) return true;

@@ -66,25 +66,6 @@ namespace QUADANIX.Tests
             return driver;
         }
 
-        /// <summary>Runs the window's messages until the condition holds or the time is up.</summary>
-        static bool Pump(Func<bool> condition, int milliseconds)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                try
-                {
-                    if (condition()) return true;
-                }
-                catch (Exception)
-                {
-                }
-                Thread.Sleep(20);
-            }
-            return false;
-        }
-
         /// <summary>The window's fields, buttons and list of one wave's tab, which it selects.</summary>
         class Page
         {

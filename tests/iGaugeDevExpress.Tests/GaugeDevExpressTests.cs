@@ -54,19 +54,6 @@ namespace QUADANIX.Tests
             }
         }
 
-        /// <summary>Runs the message loop until the condition holds.</summary>
-        static bool Pump(Func<bool> condition, int milliseconds)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                if (condition()) return true;
-                Thread.Sleep(20);
-            }
-            return condition();
-        }
-
         static bool Follows(Form form, float tag1, float tag2, float tag3)
         {
             var values = new Dictionary<string, float>
