@@ -11,7 +11,6 @@ using OfficeOpenXml;
 using System.Drawing;
 using System.Threading;
 using System.IO;
-using iTools.Web;
 using System.Net.Sockets;
 
 

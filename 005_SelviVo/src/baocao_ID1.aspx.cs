@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using QUADANIX.iWebTools;
-using EmailService;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using OfficeOpenXml;
@@ -20,9 +19,9 @@ namespace SelviVo
     {
         MySQL_Method MysqlCMD = new MySQL_Method();
         private xuatexel exl = new xuatexel(); 
-        static iTools.Web.iDriverWeb Driver = new iTools.Web.iDriverWeb();
+        static iDriverWeb Driver = new iDriverWeb();
         static System.Collections.Generic.List<System.Web.UI.Control> allControls = new System.Collections.Generic.List<System.Web.UI.Control>();
-        static iTools.Web.SetDriver SD = new iTools.Web.SetDriver();
+        static SetDriver SD = new SetDriver();
 
         private DataTable ViTriArayy = new DataTable();
 

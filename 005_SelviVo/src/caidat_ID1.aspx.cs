@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using EPPlus = OfficeOpenXml;
-using iTechSolution.iDAServer;
 using System.Data.OleDb;
 
 namespace SelviVo

@@ -4,16 +4,13 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using QUADANIX;
-using iTools;
 using QUADANIX.iWebTools;
 using AjaxControlToolkit;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
-using iTExcel = iTools.iTExcel;
 using System.Data.SqlClient;
 using System.Timers;
 using MySql.Data.MySqlClient;
-using static SelviVo.Server;
 
 namespace SelviVo
 {
