@@ -141,15 +141,15 @@ namespace SelviVo
                             }
                             else if (DropDownList2.SelectedIndex == 14)
                             {
-                                dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor27,Humi_Sensor27,Temp_Sensor28,Humi_Sensor28", "line13");
+                                dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor27,Humi_Sensor27,Temp_Sensor28,Humi_Sensor28", "line14");
                             }
                             else if (DropDownList2.SelectedIndex == 15)
                             {
-                                dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor29,Humi_Sensor29,Temp_Sensor30,Humi_Sensor30", "line13");
+                                dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor29,Humi_Sensor29,Temp_Sensor30,Humi_Sensor30", "line15");
                             }
                             else if (DropDownList2.SelectedIndex == 16)
                             {
-                                dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor31,Humi_Sensor31,Temp_Sensor32,Humi_Sensor32", "line13");
+                                dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor31,Humi_Sensor31,Temp_Sensor32,Humi_Sensor32", "line16");
                             }
 
 
@@ -456,7 +456,7 @@ namespace SelviVo
 
         protected void Button2_Click(object sender, EventArgs e)
         {
-            Response.Redirect("~/hienthi1.aspx");
+            Response.Redirect("~/hienthi.aspx");
         }
 
         protected void Button1_Click(object sender, EventArgs e)

@@ -69,15 +69,15 @@ namespace SelviVo
                                 }
                                 else if (DropDownList2.SelectedIndex == 2)
                                 {
-                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor3,Humi_Sensor3,", "line2");
+                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor3,Humi_Sensor3", "line2");
                                 }
                                 else if (DropDownList2.SelectedIndex == 3)
                                 {
-                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor5,Humi_Sensor5,", "line3");
+                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor5,Humi_Sensor5", "line3");
                                 }
                                 else if (DropDownList2.SelectedIndex == 4)
                                 {
-                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor7,Humi_Sensor7,", "line4");
+                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor7,Humi_Sensor7", "line4");
                                 }
                                 else if (DropDownList2.SelectedIndex == 5)
                                 {
@@ -117,15 +117,15 @@ namespace SelviVo
                                 }
                                 else if (DropDownList2.SelectedIndex == 14)
                                 {
-                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor27,Humi_Sensor27", "line13");
+                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor27,Humi_Sensor27", "line14");
                                 }
                                 else if (DropDownList2.SelectedIndex == 15)
                                 {
-                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor29,Humi_Sensor29", "line13");
+                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor29,Humi_Sensor29", "line15");
                                 }
                                 else if (DropDownList2.SelectedIndex == 16)
                                 {
-                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor31,Humi_Sensor31", "line13");
+                                    dt = MysqlCMD.Doc_Exl(TextBox2.Text, TextBox1.Text, "DateTime,Temp_Sensor31,Humi_Sensor31", "line16");
                                 }
                                 if ((dt != null))
                                 {
@@ -180,128 +180,96 @@ namespace SelviVo
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor1";
                         e.Row.Cells[2].Text = "Humi_Sensor1";
-                        e.Row.Cells[1].Text = "Temp_Sensor2";
-                        e.Row.Cells[2].Text = "Humi_Sensor2";
                     }
                     else if (DropDownList2.SelectedIndex == 2)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor3";
                         e.Row.Cells[2].Text = "Humi_Sensor3";
-                        e.Row.Cells[1].Text = "Temp_Sensor4";
-                        e.Row.Cells[2].Text = "Humi_Sensor4";
                     }
                     else if (DropDownList2.SelectedIndex == 3)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor5";
                         e.Row.Cells[2].Text = "Humi_Sensor5";
-                        e.Row.Cells[1].Text = "Temp_Sensor6";
-                        e.Row.Cells[2].Text = "Humi_Sensor6";
                     }
                     else if (DropDownList2.SelectedIndex == 4)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor7";
                         e.Row.Cells[2].Text = "Humi_Sensor7";
-                        e.Row.Cells[1].Text = "Temp_Sensor8";
-                        e.Row.Cells[2].Text = "Humi_Sensor8";
                     }
                     else if (DropDownList2.SelectedIndex == 5)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor9";
                         e.Row.Cells[2].Text = "Humi_Sensor9";
-                        e.Row.Cells[1].Text = "Temp_Sensor10";
-                        e.Row.Cells[2].Text = "Humi_Sensor10";
                     }
                     else if (DropDownList2.SelectedIndex == 6)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor11";
                         e.Row.Cells[2].Text = "Humi_Sensor11";
-                        e.Row.Cells[1].Text = "Temp_Sensor12";
-                        e.Row.Cells[2].Text = "Humi_Sensor12";
                     }
                     else if (DropDownList2.SelectedIndex == 7)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor13";
                         e.Row.Cells[2].Text = "Humi_Sensor13";
-                        e.Row.Cells[1].Text = "Temp_Sensor14";
-                        e.Row.Cells[2].Text = "Humi_Sensor14";
                     }
                     else if (DropDownList2.SelectedIndex == 8)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor15";
                         e.Row.Cells[2].Text = "Humi_Sensor15";
-                        e.Row.Cells[1].Text = "Temp_Sensor16";
-                        e.Row.Cells[2].Text = "Humi_Sensor16";
                     }
                     else if (DropDownList2.SelectedIndex == 9)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor17";
                         e.Row.Cells[2].Text = "Humi_Sensor17";
-                        e.Row.Cells[1].Text = "Temp_Sensor18";
-                        e.Row.Cells[2].Text = "Humi_Sensor18";
                     }
                     else if (DropDownList2.SelectedIndex == 10)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor19";
                         e.Row.Cells[2].Text = "Humi_Sensor19";
-                        e.Row.Cells[1].Text = "Temp_Sensor20";
-                        e.Row.Cells[2].Text = "Humi_Sensor20";
                     }
                     else if (DropDownList2.SelectedIndex == 11)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor21";
                         e.Row.Cells[2].Text = "Humi_Sensor21";
-                        e.Row.Cells[1].Text = "Temp_Sensor22";
-                        e.Row.Cells[2].Text = "Humi_Sensor22";
                     }
                     else if (DropDownList2.SelectedIndex == 12)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor23";
                         e.Row.Cells[2].Text = "Humi_Sensor23";
-                        e.Row.Cells[1].Text = "Temp_Sensor24";
-                        e.Row.Cells[2].Text = "Humi_Sensor24";
                     }
                     else if (DropDownList2.SelectedIndex == 13)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor25";
                         e.Row.Cells[2].Text = "Humi_Sensor25";
-                        e.Row.Cells[1].Text = "Temp_Sensor26";
-                        e.Row.Cells[2].Text = "Humi_Sensor26";
                     }
                     else if (DropDownList2.SelectedIndex == 14)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor27";
                         e.Row.Cells[2].Text = "Humi_Sensor27";
-                        e.Row.Cells[1].Text = "Temp_Sensor28";
-                        e.Row.Cells[2].Text = "Humi_Sensor28";
                     }
                     else if (DropDownList2.SelectedIndex == 15)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor29";
                         e.Row.Cells[2].Text = "Humi_Sensor29";
-                        e.Row.Cells[1].Text = "Temp_Sensor30";
-                        e.Row.Cells[2].Text = "Humi_Sensor30";
                     }
                     else if (DropDownList2.SelectedIndex == 16)
                     {
                         e.Row.Cells[0].Text = "Thời Gian";
                         e.Row.Cells[1].Text = "Temp_Sensor31";
                         e.Row.Cells[2].Text = "Humi_Sensor31";
-                        e.Row.Cells[1].Text = "Temp_Sensor32";
-                        e.Row.Cells[2].Text = "Humi_Sensor32";
                     }
                 }
             }
