@@ -6,6 +6,7 @@ using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System.IO;
 using System.Data;
+using System.Configuration;
 
 
 namespace SelviVo
@@ -18,7 +19,7 @@ namespace SelviVo
         /// </summary>
         public ExcelPackage Export(DataTable dt, string thoigian,string title)
         {
-            FileStream stream = new FileStream(@"C:\BAO CAO CALREZA\REPORT.xlsx", FileMode.OpenOrCreate);
+            FileStream stream = new FileStream(ConfigurationManager.AppSettings["ReportTemplate"] ?? @"C:\BAO CAO CALREZA\REPORT.xlsx", FileMode.OpenOrCreate);
             ExcelPackage package = new ExcelPackage();
             try
             {
@@ -39,7 +40,7 @@ namespace SelviVo
                         r.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                         r.Style.Border.BorderAround(ExcelBorderStyle.Thin);
                     }
-                    using (ExcelRange r = workSheet1.Cells["A2: C2"])
+                    using (ExcelRange r = workSheet1.Cells["A2:C2"])
                     {
                         r.Merge = true;
                         r.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
@@ -69,7 +70,7 @@ namespace SelviVo
                         r.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                         r.Style.Border.BorderAround(ExcelBorderStyle.Thin);
                     }
-                    using (ExcelRange r = workSheet1.Cells["A2: E2"])
+                    using (ExcelRange r = workSheet1.Cells["A2:E2"])
                     {
                         r.Merge = true;
                         r.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
