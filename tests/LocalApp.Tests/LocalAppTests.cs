@@ -166,8 +166,8 @@ namespace QUADANIX.Tests
         [Fact]
         public void ServesTheSiteReadsTooAccountsByUserAndTheRowsOfATimeRange()
         {
-            AccountsDatabase.Execute("t018_quadanix", "CREATE TABLE line2 (DateTime DATETIME, Temp_Sensor3 DOUBLE, Humi_Sensor3 DOUBLE);" +
-                "INSERT INTO line2 VALUES ('2024-05-02 10:00:00', 21, 60), ('2024-05-01 10:00:00', 20, 55), ('2024-05-03 10:00:00', 22, 65)");
+            AccountsDatabase.Execute("t018_quadanix", "INSERT INTO line2 (DateTime, Temp_Sensor3, Humi_Sensor3) VALUES " +
+                "('2024-05-02 10:00:00', 21, 60), ('2024-05-01 10:00:00', 20, 55), ('2024-05-03 10:00:00', 22, 65)");
             var mysql = new MySQL_Method();
             Assert.Equal("Good", mysql.ketnoi_server());
             var account = mysql.select_all_where("useraccount", "User='op'");
