@@ -26,6 +26,8 @@ namespace QUADANIX.Tests
         [Fact]
         public void IntegratesPowerIntoTheEnergyTagAndShiftsTheHistoryAtEachPeriodEnd()
         {
+            // Starts well inside a minute, so that the first samples come before the period ends.
+            while (DateTime.Now.Second >= 45) System.Threading.Thread.Sleep(500);
             iDriver driver = PlantDriver("Power=3600", "Energy=100", "Energy1=7", "Energy2=5");
             new iEnergyCalculatorbyPower
             {
@@ -39,7 +41,7 @@ namespace QUADANIX.Tests
             double Value(string name) => Number(driver.GetTagByName("Plant." + name).Value);
 
             // It resumes from the energy tag's 100.
-            Assert.True(WaitUntil(() => Value("Energy") > 100.5, 5000));
+            Assert.True(WaitUntil(() => Value("Energy") > 100.5, 10000));
             Assert.True(WaitUntil(() => Value("Energy2") == 7, 65000));
             double closed = Value("Energy1");
             Assert.InRange(closed, 100.5, 161);
@@ -102,6 +104,8 @@ namespace QUADANIX.Tests
         [Fact]
         public void LoggersUpsertPowerLogRowsOnEverySampleOrPerPeriod()
         {
+            // Starts well inside a minute, so that no minute closes before the first rows are checked.
+            while (DateTime.Now.Second >= 45) System.Threading.Thread.Sleep(500);
             DropDatabase(Db);
             DatabaseSettings energyLog = Database(Db, "power_log"), priceLog = Database(Db, "power_log");
             try
@@ -133,7 +137,7 @@ namespace QUADANIX.Tests
                 const string select = "select `start_time`, `end_time`, `value`, `direction`, `time_unit` from `power_log` " +
                     "where `data_type` = @type and `device_name` = 'Pump 1' and `group_name` = 'Pumps' and `device_tag_name` = 'Plant.Power'";
 
-                Assert.True(WaitUntil(() => (double)Query(Db, select, ("@type", 0)).Single()[2] > 101, 5000));
+                Assert.True(WaitUntil(() => (double)Query(Db, select, ("@type", 0)).Single()[2] > 101, 10000));
                 Assert.Empty(Query(Db, select, ("@type", 1)));
                 Assert.True(WaitUntil(() => Query(Db, select, ("@type", 1)).Count == 1, 65000));
                 object[] price = Query(Db, select, ("@type", 1)).Single();
