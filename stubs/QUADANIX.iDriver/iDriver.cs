@@ -216,9 +216,10 @@ namespace QUADANIX
             List<(Tag tag, XmlElement element)> changes;
             lock (fileLock)
             {
+                string seen = lastSeen;
                 try
                 {
-                    if (!File.Exists(FilePath) || File.ReadAllText(FilePath) == lastSeen) return;
+                    if (!File.Exists(FilePath) || File.ReadAllText(FilePath) == seen) return;
                 }
                 catch (IOException)
                 {
@@ -226,19 +227,34 @@ namespace QUADANIX
                 }
                 var doc = Read();
                 if (doc == null) return;
-                changes = Match(doc).ToList();
+                changes = ChangedSince(seen, doc);
             }
             foreach (var (tag, element) in changes)
                 tag.Update(element.GetAttribute("Value"), StatusOf(element));
         }
 
+        /// <summary>The tags whose value or status in the file differs from the text this driver last read or wrote
+        /// there: the changes of other processes, leaving alone this process's writes still on their way.</summary>
+        private List<(Tag tag, XmlElement element)> ChangedSince(string seen, XmlDocument doc)
+        {
+            string Entry(XmlElement element) => element.GetAttribute("Value") + "\n" + StatusOf(element);
+            var before = new XmlDocument { XmlResolver = null };
+            before.LoadXml(seen ?? "<Root/>");
+            var old = new Dictionary<Tag, string>();
+            foreach (var (tag, element) in Match(before)) old[tag] = Entry(element);
+            return Match(doc).Where(c => !old.TryGetValue(c.tag, out string entry) || entry != Entry(c.element)).ToList();
+        }
+
         /// <summary>Writes one tag's value into the tag file, keeping what other processes wrote there.</summary>
         internal void Save(Tag tag)
         {
+            List<(Tag tag, XmlElement element)> changes;
             lock (fileLock)
             {
+                string seen = lastSeen;
                 var doc = Read();
                 if (doc == null) return;
+                changes = ChangedSince(seen, doc);
                 foreach (var (match, element) in Match(doc))
                     if (match == tag) element.SetAttribute("Value", tag.Value);
                 string temp = FilePath + ".tmp" + System.Diagnostics.Process.GetCurrentProcess().Id;
@@ -246,6 +262,8 @@ namespace QUADANIX
                 lastSeen = File.ReadAllText(temp);
                 File.Replace(temp, FilePath, null);
             }
+            foreach (var (other, element) in changes)
+                if (other != tag) other.Update(element.GetAttribute("Value"), StatusOf(element));
         }
 
         protected override void Dispose(bool disposing)
