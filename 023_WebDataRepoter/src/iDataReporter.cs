@@ -336,9 +336,11 @@ namespace WebDataRepoter
                    
                     // For aliases A and B the minimum query becomes "select 'Minimum' as
                     // 'Statistics', min(A + 0) as 'A', min(B + 0) as 'B'". The data logger keeps
-                    // its values as text, so "+ 0" makes min and max compare them as numbers.
+                    // its values as text, so "+ 0" makes min and max compare them as numbers. The
+                    // filter leaves out the rows that the grid drops (a value BAD, Bad or bad).
                     foreach (String al in _MyAlias)
                     {
+                        strfilter = strfilter + " and binary ifnull(" + al + ", '') not in ('BAD', 'Bad', 'bad')";
                         minstr = minstr + ", min(" + al + " + 0) as '" + al + "'";
                         maxstr = maxstr + ", max(" + al + " + 0) as '" + al + "'";
                         avgstr = avgstr + ", round(avg(" + al + "), 2) as '" + al + "'";

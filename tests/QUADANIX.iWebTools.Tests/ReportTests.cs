@@ -196,6 +196,22 @@ namespace QUADANIX.Tests
                 Rows(page.Body, "iDataReporter1_StatisticalGridViewiDataReporter1").Select(r => string.Join(" ", r.cells)));
         }
 
+        /// <summary>The statistics rows leave out the rows that the grid leaves out (a value Bad).</summary>
+        [Fact]
+        public void DataReporter_StatisticsLeaveOutTheBadRowsAsTheGridDoes()
+        {
+            site.SetDatalog("2024-03-07 08:00:00|25|58", "2024-03-07 09:00:00|Bad|61", "2024-03-07 10:00:00|24|59");
+            var browser = site.NewBrowser();
+            browser.Get("Default.aspx");
+
+            var page = Click(browser, "iDataReporter1", "QueryBT", "07/03/2024", "07/03/2024");
+
+            Assert.Equal(new[] { "25@LightSalmon 58@LightSkyBlue", "24@LightSalmon 59@LightSkyBlue" },
+                Rows(page.Body, "iDataReporter1_GridViewiDataReporter1").Select(r => r.cells[1] + " " + r.cells[2]));
+            Assert.Equal(new[] { "Minimum 24@LightSalmon 58@LightSkyBlue", "Maximum 25@LightSalmon 59@LightSkyBlue", "Average 24.5@LightSalmon 58.5@LightSkyBlue" },
+                Rows(page.Body, "iDataReporter1_StatisticalGridViewiDataReporter1").Select(r => string.Join(" ", r.cells)));
+        }
+
         /// <summary>The chart type of a data report: Bar, Column, Line, Scatter, or None for no chart. (EPPlus reads a
         /// scatter chart of markers back as XYScatterLinesNoMarkers.)</summary>
         [Theory]
