@@ -234,9 +234,11 @@ namespace QUADANIX
         }
 
         /// <summary>The tags whose value or status in the file differs from the text this driver last read or wrote
-        /// there: the changes of other processes, leaving alone this process's writes still on their way.</summary>
+        /// there: the changes of other processes, leaving alone this process's writes still on their way. None, without
+        /// parsing, when the file read just now (lastSeen) still holds that text.</summary>
         private List<(Tag tag, XmlElement element)> ChangedSince(string seen, XmlDocument doc)
         {
+            if (seen == lastSeen) return new List<(Tag tag, XmlElement element)>();
             string Entry(XmlElement element) => element.GetAttribute("Value") + "\n" + StatusOf(element);
             var before = new XmlDocument { XmlResolver = null };
             before.LoadXml(seen ?? "<Root/>");
