@@ -444,7 +444,7 @@ namespace AltaVo
             {
                 // The project name is the zip file name without its extension. It is cleared
                 // whenever the box does not point at an existing .zip, and the deploy button
-                // depends on this check through the File.Exists test.
+                // depends on this check through the project name.
                 _projectName = Path.GetFileNameWithoutExtension(path);
                 lblProjectNameVal.Text = _projectName;
                 WriteLog($"[SYSTEM] Selected project: {_projectName}");
@@ -502,7 +502,7 @@ namespace AltaVo
         private async void btnStartDeploy_Click(object? sender, EventArgs e)
         {
             string zipPath = txtZipPath.Text.Trim();
-            if (string.IsNullOrEmpty(zipPath) || !File.Exists(zipPath))
+            if (string.IsNullOrEmpty(zipPath) || !File.Exists(zipPath) || string.IsNullOrEmpty(_projectName))
             {
                 MessageBox.Show("Please select a valid project .zip file first.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;

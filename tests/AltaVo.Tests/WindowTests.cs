@@ -77,6 +77,20 @@ namespace AltaVo.Tests
         }
 
         [Fact]
+        public void AFileThatIsNoZipIsNotDeployed()
+        {
+            string file = Path.Combine(Folder, "notes.txt");
+            File.WriteAllText(file, "");
+            using (var window = new Window())
+            {
+                window.Get<TextBox>("txtZipPath").Text = file;
+                window.Click("btnStartDeploy");
+                window.WaitForBox("Information");
+            }
+            Assert.Empty(DeployHistoryManager.LoadHistory());
+        }
+
+        [Fact]
         public void ABrokenPackageIsRolledBackAndRecordedAsFailed()
         {
             Databases.Add("t003_broken");
