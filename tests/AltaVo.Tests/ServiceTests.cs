@@ -102,6 +102,7 @@ namespace AltaVo.Tests
         [InlineData("create database t003-c;", "t003-c")]
         [InlineData("USE t003_d;\nCREATE TABLE x (id INT);", "t003_d")]
         [InlineData("SELECT 1;", "")]
+        [InlineData("INSERT INTO warehouse VALUES (1);", "")]
         public void TheDatabaseNameComesFromCreateDatabaseElseFromUse(string script, string name)
         {
             Assert.Equal(name, SqlScriptRunner.ParseDatabaseName(script));

@@ -289,7 +289,7 @@ public class SqlScriptRunner
         // Khớp 'USE `name`' or 'USE name'
         var useMatch = System.Text.RegularExpressions.Regex.Match(
             scriptContent, 
-            @"USE\s+`?([a-zA-Z0-9_-]+)`?", 
+            @"\bUSE\s+`?([a-zA-Z0-9_-]+)`?", 
             System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         if (useMatch.Success)
         {
