@@ -122,6 +122,9 @@ namespace AltaVo.Tests
             Assert.True(XmlTagProcessor.RemoveChannelsFromXml(TagFile, new List<string> { "A", "Existing", "Missing" }, m => { }));
             Assert.Equal(new[] { "B" }, XmlTagProcessor.GetChannelNamesFromXml(TagFile));
             Assert.False(XmlTagProcessor.MergeChannels(Path.Combine(Folder, "absent.xml"), TagFile, m => { }));
+            File.WriteAllText(target, "<Root><Channel>");
+            Assert.False(XmlTagProcessor.MergeChannels(source, target, m => { }));
+            Assert.Equal("<Root><Channel>", File.ReadAllText(target));
         }
     }
 }

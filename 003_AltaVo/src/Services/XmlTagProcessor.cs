@@ -44,7 +44,7 @@ public class XmlTagProcessor
             // Đọc hoặc khởi tạo file đích
             XDocument targetDoc;
             // A missing or zero-length target file starts a new document. An unparsable file is
-            // also replaced with an empty one, and the save below overwrites its old content.
+            // left untouched and the merge stops without saving.
             if (File.Exists(targetXmlPath) && new FileInfo(targetXmlPath).Length > 0)
             {
                 log($"[XML] Reading current target XML file: {targetXmlPath}");
@@ -54,8 +54,8 @@ public class XmlTagProcessor
                 }
                 catch (Exception ex)
                 {
-                    log($"[XML] Target file format is invalid, initializing a new file. Details: {ex.Message}");
-                    targetDoc = CreateEmptyXml();
+                    log($"[XML] Target file format is invalid, merge aborted. Details: {ex.Message}");
+                    return false;
                 }
             }
             else
