@@ -9,6 +9,7 @@ using Nethereum.Contracts;
 using Nethereum.ABI.FunctionEncoding.Attributes;
 using Nethereum.Contracts.ContractHandlers;
 using System.Numerics;
+using Nethereum.Hex.HexConvertors.Extensions;
 
 namespace QUADANIX.BlockchainPublisher
 {
@@ -69,6 +70,20 @@ namespace QUADANIX.BlockchainPublisher
         public enum DataType : byte { DATA = 0, ALARM = 1 }
         public enum VerificationStatus : byte { PENDING = 0, VERIFIED = 1, INVALID = 2 }
 
+        [FunctionOutput]
+        private class LogOutput
+        {
+            [Parameter("address", "logger", 1)] public string logger { get; set; }
+            [Parameter("bytes32", "cidHash", 2)] public byte[] cidHash { get; set; }
+            [Parameter("bytes32", "expectedLastHash", 3)] public byte[] expectedLastHash { get; set; }
+            [Parameter("bytes32", "actualLastHash", 4)] public byte[] actualLastHash { get; set; }
+            [Parameter("uint256", "timestamp", 5)] public BigInteger timestamp { get; set; }
+            [Parameter("uint8", "dataType", 6)] public byte dataType { get; set; }
+            [Parameter("bytes32", "fileNameHash", 7)] public byte[] fileNameHash { get; set; }
+            [Parameter("uint8", "status", 8)] public byte status { get; set; }
+            [Parameter("bytes32", "requestId", 9)] public byte[] requestId { get; set; }
+        }
+
         public ChainlinkFunctionsService(string rpcUrl, string privateKey, string contractAddress)
         {
             // This account both signs transactions and supplies the address used by
@@ -91,7 +106,7 @@ namespace QUADANIX.BlockchainPublisher
 
                 // Estimate gas
                 var gas = await submitFunction.EstimateGasAsync(
-                    _contractAddress, null, null, cid, expectedLastHash, (byte)dataType, fileName);
+                    _web3.TransactionManager.Account.Address, null, null, cid, expectedLastHash, (byte)dataType, fileName);
 
                 // Add 20% buffer
                 var bufferedGas = gas.Value * 120 / 100;
@@ -99,7 +114,7 @@ namespace QUADANIX.BlockchainPublisher
                 // The gas limit sent here is the buffered estimate. For example, an estimate of
                 // 100000 gives 120000, and the integer division drops any remainder.
                 var txHash = await submitFunction.SendTransactionAsync(
-                    _contractAddress,
+                    _web3.TransactionManager.Account.Address,
                     new HexBigInteger(bufferedGas),
                     null,
                     cid,
@@ -150,24 +165,24 @@ namespace QUADANIX.BlockchainPublisher
             try
             {
                 var getFunction = _contract.GetFunction("getLog");
-                // Fields are read by their ABI output names, so renaming an output in the ABI
-                // breaks these lookups at runtime.
-                dynamic result = await getFunction.CallDeserializingToObjectAsync<object>(logId);
+                // Fields are mapped by the output order declared in LogOutput, so changing the
+                // ABI outputs requires updating that class.
+                var result = await getFunction.CallDeserializingToObjectAsync<LogOutput>(logId);
 
                 // The casts to an enum do not check range. A status or type byte outside the
                 // declared members comes back as an unnamed enum value instead of raising an
                 // error.
                 return (
                     logger: result.logger.ToString(),
-                    cidHash: result.cidHash.ToString(),
-                    expectedLastHash: result.expectedLastHash.ToString(),
-                    actualLastHash: result.actualLastHash.ToString(),
+                    cidHash: result.cidHash.ToHex(true),
+                    expectedLastHash: result.expectedLastHash.ToHex(true),
+                    actualLastHash: result.actualLastHash.ToHex(true),
                     timestamp: DateTimeOffset.FromUnixTimeSeconds((long)result.timestamp).DateTime,
                     dataType: (DataType)(byte)result.dataType,
-                    fileNameHash: result.fileNameHash.ToString(),
+                    fileNameHash: result.fileNameHash.ToHex(true),
                     verification: (
                         status: (VerificationStatus)(byte)result.status,
-                        requestId: result.requestId.ToString()
+                        requestId: result.requestId.ToHex(true)
                     )
                 );
             }
@@ -188,7 +203,7 @@ namespace QUADANIX.BlockchainPublisher
                 var setFunction = _contract.GetFunction("setSourceCode");
                 // Unlike submitLog, no gas limit is set here and no buffer is added.
                 var txHash = await setFunction.SendTransactionAsync(
-                    _contractAddress,
+                    _web3.TransactionManager.Account.Address,
                     null,
                     null,
                     sourceCode
