@@ -56,7 +56,8 @@ namespace QUADANIX.BlockchainPublisher
                 Target = "QUADANIX_BlockchainPublisher_PrivateKey",
                 Username = Environment.UserName,
                 Password = privateKey,
-                Type = CredentialType.Generic
+                Type = CredentialType.Generic,
+                PersistanceType = PersistanceType.LocalComputer
             };
             credential.Save();
         }

@@ -13,12 +13,20 @@ namespace CredentialManagement
         Generic = 1
     }
 
+    /// <summary>How long the credential store keeps a credential; this stand-in's file keeps every one.</summary>
+    public enum PersistanceType
+    {
+        Session = 1,
+        LocalComputer = 2
+    }
+
     public class Credential
     {
         public string Target { get; set; }
         public string Username { get; set; }
         public string Password { get; set; }
         public CredentialType Type { get; set; } = CredentialType.Generic;
+        public PersistanceType PersistanceType { get; set; } = PersistanceType.Session;
 
         static string StoreFile => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
             "CredentialManagement", "credentials.xml");
