@@ -9,10 +9,9 @@ namespace SelviVo
     public partial class Default : System.Web.UI.Page
     {
         private static iDriverWeb Driver = new iDriverWeb();
-        private static List<Control> allControls = new List<Control>();
+        private List<Control> allControls = new List<Control>();
         private static SetDriver SD = new SetDriver();
-        private static DataTable UserArray = new DataTable();
-        private static MySQL_Method MysqlCMD = new MySQL_Method();
+        private MySQL_Method MysqlCMD = new MySQL_Method();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -27,7 +26,7 @@ namespace SelviVo
         {
             if (MysqlCMD.ketnoi_server() == "Good")
             {
-                UserArray = MysqlCMD.select_all_where("useraccount", "User='" + MySqlHelper.EscapeString(TextBox1.Text.Trim()) + "'");
+                DataTable UserArray = MysqlCMD.select_all_where("useraccount", "User='" + MySqlHelper.EscapeString(TextBox1.Text.Trim()) + "'");
                 if (UserArray != null && UserArray.Rows.Count != 0)
                 {
                     if ((TextBox2.Text.Trim() == UserArray.Rows[0][1].ToString()) && (DropDownList1.SelectedValue == UserArray.Rows[0][2].ToString()))
@@ -36,7 +35,8 @@ namespace SelviVo
                         Session["Pass"] = TextBox2.Text.Trim();
                         Session["Role"] = DropDownList1.SelectedValue;
                         Session["Khoa"] = "Mo";
-                        Response.Redirect("hienthi_ID1.aspx");
+                        Response.Redirect("hienthi_ID1.aspx", false);
+                        Context.ApplicationInstance.CompleteRequest();
                     }
                     else
                     {
