@@ -19,10 +19,10 @@ namespace SelviVo
         private static iDriverWeb Driver = new iDriverWeb();
 
         /// <summary>
-        /// Also static, so every request reuses the same list object. Page_Load empties it before
+        /// One list per page instance, so each request fills its own. Page_Load empties it before
         /// passing it on.
         /// </summary>
-        private static List<Control> allControls = new List<Control>();
+        private List<Control> allControls = new List<Control>();
 
         /// <summary>
         /// Static helper used only by Page_Load. On every request it receives this page's controls,
@@ -216,8 +216,7 @@ namespace SelviVo
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            // The list is static, so without this call it would still hold the controls of earlier
-            // requests when it is passed below.
+            // The list belongs to this page instance; it is emptied before it is passed below.
             allControls.Clear();
             // Hands over the top-level control collection of this page together with the emptied
             // list and the shared driver.
