@@ -11,11 +11,11 @@ namespace SelviVo
     public partial class caidat_ID1 : System.Web.UI.Page
     {
         /// <summary>
-        /// Driver, allControls and SD are static, so every user and request in the application
-        /// domain shares one instance of each.
+        /// Driver and SD are static, so every user and request in the application domain shares one
+        /// instance of each; allControls belongs to the page instance.
         /// </summary>
         private static iDriverWeb Driver = new iDriverWeb();
-        private static List<System.Web.UI.Control> allControls = new List<System.Web.UI.Control>();
+        private List<System.Web.UI.Control> allControls = new List<System.Web.UI.Control>();
         private static SetDriver SD = new SetDriver();
 
         /// <summary>
@@ -53,8 +53,7 @@ namespace SelviVo
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            // allControls is static, so it is shared by all requests in the application. Clearing
-            // it first stops controls from earlier requests from piling up in it.
+            // allControls belongs to this page instance; it is emptied before this page refills it.
             allControls.Clear();
             SD.SetDriverForiWebTools(Page.Controls, allControls, Driver);
         }
