@@ -17,13 +17,13 @@ namespace SelviVo
     public partial class hienthi : System.Web.UI.Page
     {
         static iDriverWeb Driver = new iDriverWeb();
-        static List<System.Web.UI.Control> allControls = new List<Control>();
+        List<System.Web.UI.Control> allControls = new List<Control>();
         static SetDriver SD = new SetDriver();
 
         protected void Page_Load(object sender, EventArgs e)
         {
             shared.ID = "ID2";
-                // allControls is static and shared by every request, so it is emptied before this
+                // allControls belongs to this page instance; it is emptied before this
                 // page refills it.
                 allControls.Clear();
                 // This runs before the role check, so it also runs for requests that are about to
