@@ -8,7 +8,7 @@ namespace SelviVo
     public partial class hienthi_ID1 : System.Web.UI.Page
     {
         private static iDriverWeb Driver = new iDriverWeb();
-        private static List<Control> allControls = new List<Control>();
+        private List<Control> allControls = new List<Control>();
         private static SetDriver SD = new SetDriver();
 
         protected void Page_Load(object sender, EventArgs e)
