@@ -14,7 +14,7 @@ namespace SelviVo
     {
         //= Set Driver below =========================================
         static iDriverWeb Driver = new iDriverWeb();
-        static List<Control> allControls = new List<Control>();
+        List<Control> allControls = new List<Control>();
         static SetDriver SD = new SetDriver();
         //=============================================================
 
