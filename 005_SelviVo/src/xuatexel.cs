@@ -15,7 +15,7 @@ namespace SelviVo
     {
         /// <summary>
         /// Loads the report template, writes a title, time range, headers and data from dt, then
-        /// saves. Any exception is swallowed, and the package is returned as far as it got.
+        /// saves. Any exception is passed on to the caller.
         /// </summary>
         public ExcelPackage Export(DataTable dt, string thoigian,string title)
         {
@@ -142,6 +142,7 @@ namespace SelviVo
             }
             catch
             {
+                throw;
             }
             finally
             {
