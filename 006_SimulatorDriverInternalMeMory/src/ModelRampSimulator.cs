@@ -90,15 +90,15 @@ namespace SimulatorDriverInternalMeMory
                     }
                 }
                 timerIntervalScanRamp.AutoReset = false;
-                // Convert.ToInt16 on SampleTime throws for null, non-numeric or out-of-range text;
-                // the empty catch below then leaves the timer unstarted with no error shown.
-                if (Convert.ToInt16(SampleTime) == 0)
+                // SampleTime that is empty, zero or not a number falls back to a 2000 ms interval.
+                int sampleTime;
+                if (!int.TryParse(SampleTime, out sampleTime) || sampleTime == 0)
                 {
                     timerIntervalScanRamp.Interval = 2000;
                 }
                 else
                 {
-                    timerIntervalScanRamp.Interval = (double)Convert.ToInt16(SampleTime); ;
+                    timerIntervalScanRamp.Interval = sampleTime; ;
                 }
                 // The handler is taken off before it is added, so a second run still writes each tag
                 // once per tick.
@@ -111,10 +111,8 @@ namespace SimulatorDriverInternalMeMory
         }
         private string strResultRamp;
         private double dbResultRamp;
-        private DateTime tRamp;
-        private DateTime tRamp1;
-        private bool flagCanhXuong;
         private double tanAlpha;
+        private Dictionary<SimulationRampTag, DateTime> tRampStarts = new Dictionary<SimulationRampTag, DateTime>();
         /// <summary>
         /// Elapsed handler; it stops the timer at entry and restarts it at the end, so ticks never
         /// overlap and the period is the interval plus the work time.
@@ -126,16 +124,21 @@ namespace SimulatorDriverInternalMeMory
                 timerIntervalScanRamp.Stop();
                 foreach (SimulationRampTag simulationRampTag in simulationRampTags)
                 {
-                    // tRamp and flag are shared by every tag, so all ramps run on the one clock
-                    // started by the first tag in a cycle.
+                    // flag restarts every ramp; otherwise each tag keeps its own cycle start.
                     if (flag == true)
                     {
-                        tRamp = DateTime.Now;
                         flag = false;
+                        tRampStarts.Clear();
+                    }
+                    DateTime tStart;
+                    if (!tRampStarts.TryGetValue(simulationRampTag, out tStart))
+                    {
+                        tStart = DateTime.Now;
+                        tRampStarts[simulationRampTag] = tStart;
                     }
                     // Milliseconds since the current cycle began; it is compared directly with
                     // CycleTime, so CycleTime is in milliseconds.
-                    double elapsed_time_ramp = DateTime.Now.Subtract(tRamp).TotalMilliseconds;
+                    double elapsed_time_ramp = DateTime.Now.Subtract(tStart).TotalMilliseconds;
                     if (elapsed_time_ramp < simulationRampTag.CycleTime / 2)
                     {
                         // Rising slope reaches Amplitude at half a cycle: Amplitude 10, CycleTime
@@ -145,20 +148,11 @@ namespace SimulatorDriverInternalMeMory
                         strResultRamp = Convert.ToString(dbResultRamp);
                         ITag tag = simulationRampTag.Data.Tag;
                         tag.ASynWrite(strResultRamp);
-                        flagCanhXuong = true;
                     }
                     else if ((elapsed_time_ramp >= simulationRampTag.CycleTime / 2) && (elapsed_time_ramp < simulationRampTag.CycleTime))
                     {
-                        // flagCanhXuong marks the first tick after the rise, so tRamp1 is taken
-                        // once at the start of the fall.
-                        if (flagCanhXuong == true)
-                        {
-                            flagCanhXuong = false;
-                            tRamp1 = DateTime.Now;
-                        }
-                        // TimeOfDay subtraction turns negative if midnight falls between tRamp1
-                        // and now.
-                        double elapsed_time_ramp2 = (DateTime.Now.TimeOfDay - tRamp1.TimeOfDay).TotalMilliseconds;
+                        // Time into the fall, measured from this tag's half cycle.
+                        double elapsed_time_ramp2 = elapsed_time_ramp - simulationRampTag.CycleTime / 2;
                         // Falling side counts down from half a cycle: 100 ms into the fall with
                         // CycleTime 1000 gives 400 * 0.02 = 8.
                         double t1 = (double)(simulationRampTag.CycleTime / 2) - elapsed_time_ramp2;
@@ -170,9 +164,9 @@ namespace SimulatorDriverInternalMeMory
                     }
                     else
                     {
-                        // Past a full cycle nothing is written this tick; the next tag or tick
-                        // resets tRamp and starts a new rise.
-                        flag = true;
+                        // Past a full cycle nothing is written this tick; the next tick
+                        // starts a new rise for this tag.
+                        tRampStarts.Remove(simulationRampTag);
                     }
                 }
                 timerIntervalScanRamp.Start();
