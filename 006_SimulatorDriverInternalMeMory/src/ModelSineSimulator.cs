@@ -94,14 +94,15 @@ namespace SimulatorDriverInternalMeMory
                 }
             }
             timerIntervalScanSin.AutoReset = false;
-            // No try/catch here, so a bad SampleTime throws out of RunSinSimulator to the caller.
-            if (Convert.ToInt16(SampleTime) == 0)
+            // An empty, zero or unparsable SampleTime falls back to the default interval.
+            int sampleTime;
+            if (!int.TryParse(SampleTime, out sampleTime) || sampleTime == 0)
             {
                 timerIntervalScanSin.Interval = 2000;
             }
             else
             {
-                timerIntervalScanSin.Interval = (double)Convert.ToInt16(SampleTime); ;
+                timerIntervalScanSin.Interval = (double)sampleTime; ;
             }
             // Taken off before it is added, as in the ramp model.
             timerIntervalScanSin.Elapsed -= TimerIntervalScanSin_Elapsed;
@@ -116,8 +117,8 @@ namespace SimulatorDriverInternalMeMory
             double elapsed_time_sin = t1.Subtract(t0).TotalMilliseconds;
             foreach (SimulationSinTag simulationSinTag in simulationSinTags)
             {
-                // Scales elapsed ms by pi/180, so t is not in seconds; 1000 ms gives about 17.45.
-                double t = (elapsed_time_sin * Math.PI) / 180.0;
+                // t is the elapsed time in ms, the same unit as CycleTime.
+                double t = elapsed_time_sin;
                 // 6.28 stands in for 2*pi; with CycleTime 500 the angle per unit t is 0.01256, and
                 // PhaseDeviation is added in radians.
                 dbResult = simulationSinTag.Amplitude * Math.Sin(((6.28) / simulationSinTag.CycleTime) * t + simulationSinTag.PhaseDeviation);

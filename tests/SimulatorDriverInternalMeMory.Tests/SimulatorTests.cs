@@ -248,7 +248,7 @@ namespace QUADANIX.Tests
         {
             var driver = LoadedDriver("A=-1");
             var wave = new Wave("Sine", "20");
-            wave.Add(new[] { "Plant.A", "5", "20", "0" });
+            wave.Add(new[] { "Plant.A", "5", "1000", "0" });
             var values = Record(driver.GetTagByName("Plant.A"));
             wave.Run(driver);
             Thread.Sleep(2400);
