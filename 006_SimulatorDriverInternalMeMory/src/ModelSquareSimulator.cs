@@ -9,7 +9,7 @@ namespace SimulatorDriverInternalMeMory
     public class ModelSquareSimulator
     {
         public bool flag = false;
-        private DateTime tSquare = new DateTime();
+        private Dictionary<SimulationSquareTag, DateTime> tSquareStarts = new Dictionary<SimulationSquareTag, DateTime>();
         /// <summary>
         /// Update-or-append for square rows: high, low, on time, off time, each defaulting when
         /// empty.
@@ -119,12 +119,17 @@ namespace SimulatorDriverInternalMeMory
                 timerIntervalScanSquare.Stop();
                 foreach (SimulationSquareTag simulationSquareTag in simulationSquareTags)
                 {
-                    // tSquare and flag are shared by all tags, so every square wave follows the
-                    // first tag's cycle.
+                    // flag restarts every square wave; otherwise each tag keeps its own cycle start.
                     if (flag == true)
                     {
-                        tSquare = DateTime.Now;
                         flag = false;
+                        tSquareStarts.Clear();
+                    }
+                    DateTime tSquare;
+                    if (!tSquareStarts.TryGetValue(simulationSquareTag, out tSquare))
+                    {
+                        tSquare = DateTime.Now;
+                        tSquareStarts[simulationSquareTag] = tSquare;
                     }
                     double elapsed_time_square = DateTime.Now.Subtract(tSquare).TotalMilliseconds;
                     // Amplitude, shown as HighLevel, is written for the first TON ms.
@@ -141,8 +146,8 @@ namespace SimulatorDriverInternalMeMory
                     else
                     {
                         // After a full period nothing is written this tick and the next tick
-                        // restarts the on phase.
-                        flag = true;
+                        // restarts this tag's on phase.
+                        tSquareStarts.Remove(simulationSquareTag);
                     }
                 }
                 timerIntervalScanSquare.Start();
