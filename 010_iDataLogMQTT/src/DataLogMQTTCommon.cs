@@ -7,6 +7,7 @@ using QUADANIX;
 using iDataLogMQTT.Database;
 using System.Windows.Forms;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace iDataLogMQTT
 {
@@ -207,8 +208,8 @@ namespace iDataLogMQTT
         // Hàm chuyển đổi giá trị Sensor.Value sang kiểu dữ liệu tương ứng
         private object ConvertValue(string value, ATDataType dataType)
         {
-            // Parsing uses the current culture, so "1.5" may fail as Float or Double on a machine
-            // whose decimal separator is a comma; failed parses give null.
+            // Float and Double are parsed with the invariant culture, so "1.5" reads the same on
+            // every machine; failed parses give null.
             switch (dataType)
             {
                 case ATDataType.Bool:
@@ -224,9 +225,9 @@ namespace iDataLogMQTT
                     // dropped.
                     return int.TryParse(value, out int intValue) ? (object)intValue : null;
                 case ATDataType.Float:
-                    return float.TryParse(value, out float floatValue) ? (object)floatValue : null;
+                    return float.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out float floatValue) ? (object)floatValue : null;
                 case ATDataType.Double:
-                    return double.TryParse(value, out double doubleValue) ? (object)doubleValue : null;
+                    return double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double doubleValue) ? (object)doubleValue : null;
                 case ATDataType.String:
                     return value;
                 default:
