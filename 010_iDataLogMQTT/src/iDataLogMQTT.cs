@@ -89,14 +89,20 @@ namespace iDataLogMQTT
             InitializeComponent();
         }
 
-        private void Driver_ConstructionCompleted()
+        private async void Driver_ConstructionCompleted()
         {
             // Khởi tạo client MQTT
             var MQTTFactory = new MqttClientFactory();
             _mqttClient = MQTTFactory.CreateMqttClient();
-            // The returned task is not awaited, so a failed connect or subscribe does not surface
-            // here.
-            StartAsync();
+            // The returned task is awaited, so a failed connect or subscribe is reported here.
+            try
+            {
+                await StartAsync();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "MQTT", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         public async Task StartAsync()
