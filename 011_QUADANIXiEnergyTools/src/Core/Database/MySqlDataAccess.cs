@@ -2,6 +2,7 @@ using MySql.Data.MySqlClient;
 using System;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace QUADANIX.iEnergyTools.Core.Database
 {
@@ -53,10 +54,10 @@ namespace QUADANIX.iEnergyTools.Core.Database
 
                     // Parameter names are taken from words beginning with "@" in the order they
                     // appear, and values are bound by position in that order.
-                    string[] split = query.Split(' ');
-                    // A name stuck to a comma or bracket, such as "@a," or "(@a", is taken with
-                    // that character or not found at all, so the count check below fails or the
-                    // bind does not match.
+                    string[] split = Regex.Split(query, @"[^\w@]+");
+                    // Words are split at any character that cannot be part of a name, so a name
+                    // next to a comma, bracket or line break, such as "@a," or "(@a", is still
+                    // found without that character.
                     string[] paramNames = split.Where(x => x.StartsWith(@"@")).ToArray();
 
                     // The count of values must equal the count of "@" words; a repeated name
@@ -65,7 +66,8 @@ namespace QUADANIX.iEnergyTools.Core.Database
                     {
                         for (int i = 0; i < parameters.Length; i++)
                         {
-                            command.Parameters.AddWithValue(paramNames[i], parameters[i]);
+                            if (!command.Parameters.Contains(paramNames[i]))
+                                command.Parameters.AddWithValue(paramNames[i], parameters[i]);
                         }
                     }
                     else
