@@ -158,7 +158,7 @@ namespace QUADANIX.iEnergyTools.Energy.Calculator
         private void ResetValue(object sender, ResetEventArgs e)
         {
             currentEnergy.Update("0");
-            if (lastEnergyCollection == null)
+            if (lastEnergyCollection == null || lastEnergyCollection.Count == 0)
                 return;
 
             var max = lastEnergyCollection.Count;
