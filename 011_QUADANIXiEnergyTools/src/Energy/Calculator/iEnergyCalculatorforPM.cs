@@ -152,7 +152,7 @@ namespace QUADANIX.iEnergyTools.Energy.Calculator
             // The current total restarts at zero at each period reset before the history tags are
             // shifted.
             caculatorEnergy.Update("0");
-            if (lastEnergyCollection == null)
+            if (lastEnergyCollection == null || lastEnergyCollection.Count == 0)
                 return;
 
             var max = lastEnergyCollection.Count;
