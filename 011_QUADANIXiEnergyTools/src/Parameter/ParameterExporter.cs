@@ -71,6 +71,7 @@ namespace QUADANIX.iEnergyTools.Parameter
                 ReleaseObject(worksheet);
                 ReleaseObject(workbook);
                 ReleaseObject(application);
+                range = null; worksheet = null; workbook = null; application = null;
             }
 
             return isExportSuccess;
