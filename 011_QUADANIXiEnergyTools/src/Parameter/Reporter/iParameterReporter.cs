@@ -235,7 +235,7 @@ namespace QUADANIX.iEnergyTools.Parameter.Reporter
             if (dgrvParameterCollection.Rows.Count != 0)
                 return;
 
-            using (Graphics g = e.Graphics)
+            Graphics g = e.Graphics;
             {
                 // Horizontal centring is estimated as font size times character count, not
                 // measured text width.
