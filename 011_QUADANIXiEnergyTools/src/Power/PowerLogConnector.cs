@@ -27,6 +27,14 @@ namespace QUADANIX.iEnergyTools.Power
         }
 
         /// <summary>
+        /// Format a date for use inside a quoted SQL literal.
+        /// </summary>
+        private static string FormatDate(DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// Create database if not exists.
         /// </summary>
         /// <returns></returns>
@@ -100,8 +108,8 @@ namespace QUADANIX.iEnergyTools.Power
                 // exactly what UpdateDataFiled stored. Text fields are escaped and enum fields are
                 // written as integers.
                 var query = $"select `value` from `{settings.TableName}` where " +
-                            $"`start_time` = '{field.StartTime:yyyy-MM-dd HH:mm:ss}' and " +
-                            $"`end_time` = '{field.EndTime:yyyy-MM-dd HH:mm:ss}' and " +
+                            $"`start_time` = '{FormatDate(field.StartTime)}' and " +
+                            $"`end_time` = '{FormatDate(field.EndTime)}' and " +
                             $"`group_name` = '{Escape(field.GroupName)}' and " +
                             $"`device_name` = '{Escape(field.DeviceName)}' and " +
                             $"`device_tag_name` = '{Escape(field.DeviceTagName)}' and " +
@@ -137,7 +145,7 @@ namespace QUADANIX.iEnergyTools.Power
                     $"insert into `{settings.TableName}` " +
                     $"(`start_time`, `end_time`, `group_name`, `device_name`, `device_tag_name`, " +
                     $"`value`, `direction`, `data_type`, `time_unit`) values ";
-                query += $"('{field.StartTime:yyyy-MM-dd HH:mm:ss}', " + $"'{field.EndTime:yyyy-MM-dd HH:mm:ss}', "
+                query += $"('{FormatDate(field.StartTime)}', " + $"'{FormatDate(field.EndTime)}', "
                                                                        + $"'{Escape(field.GroupName)}', " +
                                                                        $"'{Escape(field.DeviceName)}', " +
                                                                        $"'{Escape(field.DeviceTagName)}', " +
