@@ -105,7 +105,7 @@ namespace QUADANIX.iEnergyTools.Power
                     groupTableColumn += ", ifnull(`" + groupName + "`.`value`, 0) as `" + groupName + "` ";
                     table += "left join (select `start_time`, `end_time`, `group_name`, `data_type`, sum(`value` * `direction`) as `value` " +
                              $"from `{tableName}` where `start_time` between '{fromDateTime}' and '{toDateTime}' and `time_unit` = {(int)param.TimeUnit} " +
-                             $"and `group_name` = '{groupValue}' group by `start_time`, `group_name`, `data_type`) as `" + groupName + $"` on " +
+                             $"and `group_name` = '{groupValue}' group by `start_time`, `end_time`, `group_name`, `data_type`) as `" + groupName + $"` on " +
                              $"`device`.`start_time` = `" + groupName + "`.`start_time` and " +
                              $" `device`.`end_time` = `" + groupName + "`.`end_time` and " +
                              $"`device`.`data_type` = `" + groupName + "`.`data_type` ";
