@@ -197,7 +197,7 @@ namespace QUADANIX.iEnergyTools.Power.Reporter
         {
             if (dgrvGroup.Rows.Count != 0) return;
 
-            using (Graphics g = e.Graphics)
+            Graphics g = e.Graphics;
             {
                 // The text width is estimated as font size times character count to centre the
                 // message. It is drawn only when the grid has no rows.
@@ -209,7 +209,7 @@ namespace QUADANIX.iEnergyTools.Power.Reporter
         {
             if (dgrvPower.Rows.Count != 0) return;
 
-            using (Graphics g = e.Graphics)
+            Graphics g = e.Graphics;
             {
                 g.DrawString(RESULT_EMPTY_TEXT, dgrvPower.Font, Brushes.Black, new PointF((dgrvPower.Width - (dgrvPower.Font.Size * RESULT_EMPTY_TEXT.Trim().Length)) / 2, (dgrvPower.Height - dgrvPower.ColumnHeadersHeight) / 2));
             }
