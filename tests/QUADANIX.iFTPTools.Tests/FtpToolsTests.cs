@@ -49,15 +49,16 @@ namespace QUADANIX.Tests
                 File.ReadAllLines(file));
         }
 
-        // Starts an uploader on a new folder, drops a file into it and gives the address where it must arrive.
-        static (string local, string remote) Upload(string server, Action<iFTPUploader> set)
+        // Starts an uploader on a new folder, drops a file into it ("line 1\n" unless given) and gives the address where
+        // it must arrive.
+        static (string local, string remote) Upload(string server, Action<iFTPUploader> set, byte[] content = null)
         {
             string folder = NewFolder(), watched = Path.Combine(folder, "ftp");
             string name = Guid.NewGuid().ToString("N") + ".txt";
             var uploader = new iFTPUploader { Driver = NewDriver(WriteTagFile(folder, "Plant")), Server = server, Folder = watched };
             set(uploader);
             Assert.True(WaitUntil(() => Directory.Exists(watched), 5000));
-            File.WriteAllText(Path.Combine(watched, name), "line 1\n");
+            File.WriteAllBytes(Path.Combine(watched, name), content ?? System.Text.Encoding.ASCII.GetBytes("line 1\n"));
             DateTime now = DateTime.Now;
             return (Path.Combine(watched, name), $"{server}/{now.Year}/{now.Month}/{now:ddMMyyyy}/{name}");
         }
@@ -68,6 +69,11 @@ namespace QUADANIX.Tests
             var (local, remote) = Upload(Server, u => { u.UserName = User; u.Password = Password; u.DeleteWhenComplete = true; });
             Assert.True(WaitUntil(() => Download(remote, User, Password) == "line 1\n", 15000));
             Assert.True(WaitUntil(() => !File.Exists(local), 5000));
+
+            byte[] image = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0x00, 0xFF, 0xD8 };
+            var (_, binary) = Upload(Server, u => { u.UserName = User; u.Password = Password; }, image);
+            using (var client = new WebClient { Credentials = new NetworkCredential(User, Password) })
+                Assert.True(WaitUntil(() => client.DownloadData(binary).SequenceEqual(image), 15000));
         }
 
         [Fact]

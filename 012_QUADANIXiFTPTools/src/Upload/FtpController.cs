@@ -25,6 +25,7 @@ namespace QUADANIX.iFTPTools.Upload
 
         private readonly string monitorFolderPath;
         private readonly FTPModel ftpModel;
+        private FileSystemWatcher watcher;
 
         #endregion
 
@@ -36,9 +37,8 @@ namespace QUADANIX.iFTPTools.Upload
             {
                 if (!Directory.Exists(monitorFolderPath))
                     Directory.CreateDirectory(monitorFolderPath);
-                // The watcher lives only in this method's scope; nothing keeps a reference to it
-                // after Load returns.
-                FileSystemWatcher watcher = new FileSystemWatcher(monitorFolderPath);
+                // The watcher is kept in a field so that it stays alive after Load returns.
+                watcher = new FileSystemWatcher(monitorFolderPath);
                 watcher.EnableRaisingEvents = true;
                 // Created fires as soon as the file appears, possibly while the writer still holds
                 // it open, so a failed send is retried.
@@ -99,12 +99,8 @@ namespace QUADANIX.iFTPTools.Upload
                 ftp.UseBinary = true;
                 ftp.KeepAlive = false;
                 byte[] bytes;
-                // The file is read as text and re-encoded as UTF-8, so the uploaded bytes can
-                // differ from the file on disk.
-                using (var sourceStream = new StreamReader(fullPath))
-                {
-                    bytes = Encoding.UTF8.GetBytes(sourceStream.ReadToEnd());
-                }
+                // The file is read as raw bytes, so the uploaded bytes match the file on disk.
+                bytes = File.ReadAllBytes(fullPath);
 
                 ftp.ContentLength = bytes.Length;
                 using (Stream requestStream = ftp.GetRequestStream())

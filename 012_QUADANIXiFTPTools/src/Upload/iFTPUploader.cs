@@ -15,6 +15,8 @@ namespace QUADANIX.iFTPTools.Upload
     {
         #region Properties
         private iDriver driver;
+        // The running controller, kept with the component so that its watcher lives as long.
+        private FtpController controller;
 
         [Category("QUADANIX Settings")]
         [Description("Select driver object.")]
@@ -75,7 +77,7 @@ namespace QUADANIX.iFTPTools.Upload
         private void driver_ConstructionCompleted()
         {
             string monitorFolderPath = GetMonitorFolderPath();
-            FtpController controller = new FtpController(monitorFolderPath, new FTPModel()
+            controller = new FtpController(monitorFolderPath, new FTPModel()
             {
                 Server = this.Server,
                 UserName = this.UserName,
