@@ -165,10 +165,10 @@ namespace QUADANIX.iWebTools
         #endregion
         protected string _Tag_Name = "All";
         /// <summary>
-        /// This list is static, so it is shared by every instance and request in the application
-        /// domain. UpdateValue refills it and Export reads it.
+        /// This list belongs to the control of one request. UpdateValue refills it and Export reads
+        /// it.
         /// </summary>
-        protected static List<AlarmReportTag> _TS = new List<AlarmReportTag>();
+        protected List<AlarmReportTag> _TS = new List<AlarmReportTag>();
         protected static string _Path = "C:\\";
         protected MySqlConnection _conn = new MySqlConnection();
         protected MySqlDataAdapter _adp = new MySqlDataAdapter();
@@ -382,6 +382,7 @@ namespace QUADANIX.iWebTools
                 System.GC.WaitForPendingFinalizers();
                 // The path here must match the one Export writes through ExcelDatalogger (_Path +
                 // _FileName) and the one StreamFileToBrowser transmits, with the ".xls" suffix.
+                _FileName = (string)ViewState["ReportFile"] ?? _FileName;
                 byte[] fileBytes = System.IO.File.ReadAllBytes(@_Path + _FileName + ".xls");
                 StreamFileToBrowser(_FileName + ".xls", fileBytes);
             }
@@ -429,11 +430,13 @@ namespace QUADANIX.iWebTools
                 #endregion
                 UpdateValue();
                 // An export failure is caught here, so the grid still shows the rows. The Download
-                // button is enabled only if Export returns without throwing.
+                // button is enabled only if Export returns without throwing and wrote a file.
                 try
                 {
+                    _FileName = _FileName + "_" + Guid.NewGuid().ToString("N");
                     Export();
-                    ExcelExportBT.Enabled = true;
+                    ExcelExportBT.Enabled = _TS.Count > 0;
+                    ViewState["ReportFile"] = _FileName;
                 }
                 catch { }
             }

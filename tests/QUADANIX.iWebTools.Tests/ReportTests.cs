@@ -117,6 +117,9 @@ namespace QUADANIX.Tests
             Assert.Equal(new[] { "07/03/2024 - 08:00:00", "NewChannelNewDevice.Level", "85" }, new[] { sheet.Cells["A3"].Text, sheet.Cells["B3"].Text, sheet.Cells["D3"].Text });
             Assert.Equal(new[] { "08/03/2024 - 10:30:00", "NewChannelNewDevice.Motor", "Yes" }, new[] { sheet.Cells["A4"].Text, sheet.Cells["B4"].Text, sheet.Cells["H4"].Text });
             Assert.Null(sheet.Cells["A5"].Value);
+
+            page = Click(browser, "iAlarmReporter1", "QueryBT", "01/01/2024", "01/01/2024", ("iAlarmReporter1$TagListiAlarmReporter1", "All"));
+            Assert.Matches(@"<input(?=[^>]*iAlarmReporter1\$ExcelExportBT)(?=[^>]*disabled)", page.Body);
         }
 
         /// <summary>Dates are day/month/year; the range runs from 00:00:01 of the first day to 23:59:59 of the last, for
