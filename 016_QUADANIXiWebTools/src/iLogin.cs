@@ -81,7 +81,7 @@ namespace QUADANIX.iWebTools
             get
             {
                 String s = (String)ViewState["Password"];
-                return ((s == null) ? "<db-password>" : s);
+                return ((s == null) ? string.Empty : s);
             }
             set
             {
@@ -387,6 +387,7 @@ namespace QUADANIX.iWebTools
             }
             catch
             {
+                _conn.Close();
 
             }            
         }
