@@ -41,6 +41,7 @@ namespace QUADANIX.iWebTools
            // Interval is in milliseconds; the default of 1000 refreshes once per second.
            Timer.Interval = UpdateRate;
            RenderMode = UpdatePanelRenderMode.Block;
+           base.OnLoad(e);
            Update_Duty(ContentTemplateContainer.Controls);
        }
 
