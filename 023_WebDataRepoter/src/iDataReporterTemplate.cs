@@ -55,7 +55,7 @@ namespace WebDataRepoter
         [Category("QUADANIX Settings")]
         public string FileName
         {
-            set { this._FileName = value; }
+            set { this._FileName = value; this.fileName = value; }
             get { return this._FileName; }
         }
 
@@ -177,10 +177,10 @@ namespace WebDataRepoter
         protected string _Path = "C:\\";
 
         /// <summary>
-        /// Static, so this is shared by every instance and every request in the application. The
+        /// Held per instance, so each control in each request keeps its own value. The
         /// click handlers use whatever value was assigned last.
         /// </summary>
-        protected static string fileName = "Report";
+        protected string fileName = "Report";
         protected string _FileName = "Report";
         public iDataReporterTemplate()
         {
