@@ -27,7 +27,7 @@ namespace SelviVo
         private DataTable BangData = new DataTable();
 
         static iDriverWeb Driver = new iDriverWeb();
-        static List<System.Web.UI.Control> allControls = new List<System.Web.UI.Control>();
+        List<System.Web.UI.Control> allControls = new List<System.Web.UI.Control>();
         static SetDriver SD = new SetDriver();
 
         /// <summary>
@@ -41,8 +41,7 @@ namespace SelviVo
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            // allControls is static, so it is shared by every request to this page. It is cleared
-            // before each rebuild so controls from earlier requests are not kept in it.
+            // allControls belongs to this page instance; it is emptied before this page refills it.
             allControls.Clear();
             SD.SetDriverForiWebTools(Page.Controls, allControls, Driver);
         }

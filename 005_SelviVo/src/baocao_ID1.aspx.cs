@@ -20,7 +20,7 @@ namespace SelviVo
         MySQL_Method MysqlCMD = new MySQL_Method();
         private xuatexel exl = new xuatexel(); 
         static iDriverWeb Driver = new iDriverWeb();
-        static System.Collections.Generic.List<System.Web.UI.Control> allControls = new System.Collections.Generic.List<System.Web.UI.Control>();
+        System.Collections.Generic.List<System.Web.UI.Control> allControls = new System.Collections.Generic.List<System.Web.UI.Control>();
         static SetDriver SD = new SetDriver();
 
         private DataTable ViTriArayy = new DataTable();

@@ -8,7 +8,7 @@ namespace QUADANIX.Examples
     public partial class Default : System.Web.UI.Page
     {
         static iDriverWeb Driver = new iDriverWeb();
-        static List<Control> allControls = new List<Control>();
+        List<Control> allControls = new List<Control>();
         static SetDriver SD = new SetDriver();
 
         protected void Page_Load(object sender, EventArgs e)
