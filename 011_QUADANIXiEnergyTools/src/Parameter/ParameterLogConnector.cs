@@ -85,26 +85,28 @@ namespace QUADANIX.iEnergyTools.Parameter
 
                 var parameterName = Escape(field.ParameterName);
                 var parameterTagName = Escape(field.ParameterTagName);
+                var startTime = field.StartTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                var endTime = field.EndTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
                 var query = $"insert into `{settings.TableName}` (" +
                             "`start_time`, `end_time`, " +
                             "`parameter_name`, `parameter_tag_name`, " +
                             "`value`, `time_unit`, `data_type`" +
                             ") values " +
-                            $"('{field.StartTime:yyyy-MM-dd HH:mm:ss}', " +
-                            $"'{field.EndTime:yyyy-MM-dd HH:mm:ss}', " +
+                            $"('{startTime}', " +
+                            $"'{endTime}', " +
                             $"'{parameterName}', '{parameterTagName}', " +
                             $"{field.Maximum.ToString(CultureInfo.InvariantCulture)}, " +
                             $"{(int) field.TimeUnit}, " +
                             $"{(int) 0}), " +
-                            $"('{field.StartTime:yyyy-MM-dd HH:mm:ss}', " +
-                            $"'{field.EndTime:yyyy-MM-dd HH:mm:ss}', " +
+                            $"('{startTime}', " +
+                            $"'{endTime}', " +
                             $"'{parameterName}', '{parameterTagName}', " +
                             $"{field.Average.ToString(CultureInfo.InvariantCulture)}, " +
                             $"{(int) field.TimeUnit}, " +
                             $"{(int) 1}), " +
-                            $"('{field.StartTime:yyyy-MM-dd HH:mm:ss}', " +
-                            $"'{field.EndTime:yyyy-MM-dd HH:mm:ss}', " +
+                            $"('{startTime}', " +
+                            $"'{endTime}', " +
                             $"'{parameterName}', '{parameterTagName}', " +
                             $"{field.Minimum.ToString(CultureInfo.InvariantCulture)}, " +
                             $"{(int) field.TimeUnit}, " +

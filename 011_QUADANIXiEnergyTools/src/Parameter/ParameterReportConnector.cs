@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using QUADANIX.iEnergyTools.Core.Database;
 using MySql.Data.MySqlClient;
 
@@ -35,8 +36,8 @@ namespace QUADANIX.iEnergyTools.Parameter
                 var columnCount = param.ParameterNames.Length;
                 // A null ParameterNames throws and is caught, giving null.
                 if (columnCount == 0) return null;
-                var startTime = param.FromDateTime.ToString("yyyy-MM-dd HH:mm:ss");
-                var endTime = param.ToDateTime.ToString("yyyy-MM-dd HH:mm:ss");
+                var startTime = param.FromDateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                var endTime = param.ToDateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
                 var columnQuery = "date_format(`parameter`.`start_time`,'%Y-%m-%d %H:%i:%S') as `Start Time`," +
                                   "date_format(`parameter`.`end_time`,'%Y-%m-%d %H:%i:%S') as `End Time`," +

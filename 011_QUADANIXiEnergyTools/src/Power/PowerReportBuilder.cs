@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 
 using QUADANIX.iEnergyTools.Core.Database;
 using QUADANIX.iEnergyTools.Core;
@@ -44,8 +45,8 @@ namespace QUADANIX.iEnergyTools.Power
                 // An empty group list returns null rather than issuing an "in ()" clause, which
                 // MySQL rejects.
                 if (deviceCount == 0) return null;
-                string fromDateTime = param.FromDateTime.ToString("yyyy-MM-dd HH:mm:ss");
-                string toDateTime = param.ToDateTime.ToString("yyyy-MM-dd HH:mm:ss");
+                string fromDateTime = param.FromDateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                string toDateTime = param.ToDateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                 string tableName = EscapeIdentifier(settings.TableName);
 
                 // Multiplying by direction gives each reading its sign, so one table holds
@@ -76,8 +77,8 @@ namespace QUADANIX.iEnergyTools.Power
 
                 int deviceCount = param.GroupNames.Length;
                 if (deviceCount == 0) return null;
-                string fromDateTime = param.FromDateTime.ToString("yyyy-MM-dd HH:mm:ss");
-                string toDateTime = param.ToDateTime.ToString("yyyy-MM-dd HH:mm:ss");
+                string fromDateTime = param.FromDateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                string toDateTime = param.ToDateTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                 string tableName = EscapeIdentifier(settings.TableName);
 
                 // The trailing comma lets the Total expression follow directly.
