@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
@@ -276,8 +277,8 @@ namespace QUADANIX.iWebTools
                 _adp.SelectCommand = new MySqlCommand(_conn_str, _conn);
                 // The bounds are sent as "yyyy-MM-dd HH:mm:ss" text, the literal form MySQL
                 // accepts for DATETIME comparison.
-                _adp.SelectCommand.Parameters.AddWithValue("@From", myFrom.ToString("yyyy-MM-dd HH:mm:ss"));
-                _adp.SelectCommand.Parameters.AddWithValue("@To", myTo.ToString("yyyy-MM-dd HH:mm:ss"));
+                _adp.SelectCommand.Parameters.AddWithValue("@From", myFrom.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                _adp.SelectCommand.Parameters.AddWithValue("@To", myTo.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                 if (_Tag_Name != "All")
                     _adp.SelectCommand.Parameters.AddWithValue("@TagName", _Tag_Name);
                 // The rows land in the table named "alarm". The grid binding and UpdateValue both

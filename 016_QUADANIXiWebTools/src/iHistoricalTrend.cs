@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Data;
@@ -151,8 +152,8 @@ namespace QUADANIX.iWebTools
                 _adp.SelectCommand = new MySqlCommand(_conn_str, _conn);
                 // Bounds are sent as "yyyy-MM-dd HH:mm:ss" text, the order MySQL reads for
                 // datetime values.
-                _adp.SelectCommand.Parameters.AddWithValue("@from", myFrom.ToString("yyyy-MM-dd HH:mm:ss"));
-                _adp.SelectCommand.Parameters.AddWithValue("@to", myTo.ToString("yyyy-MM-dd HH:mm:ss"));
+                _adp.SelectCommand.Parameters.AddWithValue("@from", myFrom.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                _adp.SelectCommand.Parameters.AddWithValue("@to", myTo.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                 // Rows land in table "dl", which UpdateValue reads by name. If anything fails, the
                 // connection may stay open and _ds may be missing that table; errors are
                 // swallowed.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -318,7 +319,7 @@ namespace WebDataRepoter
                 _ds = new DataSet();
                 // The format matches a MySQL DATETIME literal. Both bounds are inclusive.
                 _conn_str = "SELECT * FROM " + TableName + " WHERE Datetime >= '" +
-                myFrom.ToString("yyyy-MM-dd HH:mm:ss") + "' AND Datetime <= '" + myTo.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+                myFrom.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "' AND Datetime <= '" + myTo.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
                 _adp.SelectCommand = new MySqlCommand(_conn_str, _conn);
                 _adp.Fill(_ds, "dl");
                 _conn.Close();
@@ -330,8 +331,8 @@ namespace WebDataRepoter
                     String maxstr = "select 'Maximum' as 'Statistics'";
                     String avgstr = "select 'Average' as 'Statistics'";
 
-                    String strFrom = myFrom.ToString("yyyy-MM-dd HH:mm:ss");
-                    String strTo = myTo.ToString("yyyy-MM-dd HH:mm:ss");
+                    String strFrom = myFrom.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                    String strTo = myTo.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                     string strfilter = "from " + TableName + " where DateTime >= '" + strFrom + "' and DateTime <= '" + strTo + "'";     
                    
                     // For aliases A and B the minimum query becomes "select 'Minimum' as

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -260,8 +261,8 @@ namespace WebDataRepoter
                 // The range covers from one second past midnight on the start day to 23:59:59 on
                 // the end day. A record stamped exactly 00:00:00 on the start day falls outside
                 // it.
-                _adp.SelectCommand.Parameters.AddWithValue("@fromDate", myFrom.ToString("yyyy-MM-dd 00:00:01"));
-                _adp.SelectCommand.Parameters.AddWithValue("@toDate", myTo.ToString("yyyy-MM-dd 23:59:59"));
+                _adp.SelectCommand.Parameters.AddWithValue("@fromDate", myFrom.ToString("yyyy-MM-dd 00:00:01", CultureInfo.InvariantCulture));
+                _adp.SelectCommand.Parameters.AddWithValue("@toDate", myTo.ToString("yyyy-MM-dd 23:59:59", CultureInfo.InvariantCulture));
                 _adp.Fill(_ds, "dl");
                 _conn.Close();
 
@@ -393,8 +394,8 @@ namespace WebDataRepoter
                                     Convert.ToInt32(ToDateTB.Text.Split('/')[1]),
                                     Convert.ToInt32(ToDateTB.Text.Split('/')[0]));
 
-                string FromDate = myFrom.ToString("yyyy-MM-dd 00:00:01");
-                string ToDate = myTo.ToString("yyyy-MM-dd 23:59:59");
+                string FromDate = myFrom.ToString("yyyy-MM-dd 00:00:01", CultureInfo.InvariantCulture);
+                string ToDate = myTo.ToString("yyyy-MM-dd 23:59:59", CultureInfo.InvariantCulture);
                 // The tag receives "1@<from>@<to>" in the same yyyy-MM-dd HH:mm:ss bounds the
                 // query uses. It is written before the database is read, and only when a Driver is
                 // attached.
