@@ -97,7 +97,7 @@ namespace QUADANIX.iWebTools
             get
             {
                 string s = (string)ViewState["Password"];
-                return (s == null) ? "101101" : s;
+                return (s == null) ? string.Empty : s;
             }
 
             set
