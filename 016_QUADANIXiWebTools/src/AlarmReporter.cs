@@ -105,6 +105,16 @@ namespace QUADANIX.iWebTools
                 ViewState["Password"] = value;
             }
         }
+
+        /// <summary>
+        /// View state carries the database password, so encryption is requested for the page.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (Page != null)
+                Page.RegisterRequiresViewStateEncryption();
+        }
         [Description("Add Tags for querying")]
         [Editor(typeof(AlarmReporterFormEditor), typeof(UITypeEditor))]
         [Category("QUADANIX Settings")]

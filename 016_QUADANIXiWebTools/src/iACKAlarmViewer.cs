@@ -58,6 +58,16 @@ namespace QUADANIX.iWebTools
         public string Password
         { get { String s = (String)ViewState["Password"]; return (s == null) ? "YOUR_DB_PASSWORD" : s; } set { ViewState["Password"] = value; } }
 
+        /// <summary>
+        /// View state carries the database password, so encryption is requested for the page.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (Page != null)
+                Page.RegisterRequiresViewStateEncryption();
+        }
+
         #endregion
 
         #region Constructor and DE-constructor

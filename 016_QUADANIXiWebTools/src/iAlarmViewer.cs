@@ -59,6 +59,16 @@ namespace QUADANIX.iWebTools
         { get { String s = (String)ViewState["Password"]; return (s == null) ? "YOUR_DB_PASSWORD" : s; } set { ViewState["Password"] = value; } }
 
         /// <summary>
+        /// View state carries the database password, so encryption is requested for the page.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (Page != null)
+                Page.RegisterRequiresViewStateEncryption();
+        }
+
+        /// <summary>
         /// Defaults to 20 when unset; it is placed straight into the LIMIT clause as a number.
         /// </summary>
         [Browsable(true), Description("Maximum Row Number"), Category("QUADANIX Database")]

@@ -90,6 +90,16 @@ namespace QUADANIX.iWebTools
             }
             set { ViewState["Password"] = value; }
         }
+
+        /// <summary>
+        /// View state carries the database password, so encryption is requested for the page.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (Page != null)
+                Page.RegisterRequiresViewStateEncryption();
+        }
         [DescriptionAttribute("Add Tags for data querying")]
         [Editor(typeof(HistoricalTrendFormEditor), typeof(UITypeEditor))]
         [CategoryAttribute("QUADANIX Settings")]

@@ -89,6 +89,16 @@ namespace QUADANIX.iWebTools
             }
         }
 
+        /// <summary>
+        /// View state carries the database password, so encryption is requested for the page.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (Page != null)
+                Page.RegisterRequiresViewStateEncryption();
+        }
+
         [Description("The Table Name"), Browsable(true), Category("QUADANIX Database")]
         public string TableName
         {

@@ -130,6 +130,16 @@ namespace WebDataRepoter
             set { ViewState["Password"] = value; }
         }
 
+        /// <summary>
+        /// View state carries the database password, so encryption is requested for the page.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (Page != null)
+                Page.RegisterRequiresViewStateEncryption();
+        }
+
         [Category("QUADANIX Settings")]
         [Description("Report Design")]
         [Editor(typeof(DataReporterFormEditor), typeof(UITypeEditor))]
