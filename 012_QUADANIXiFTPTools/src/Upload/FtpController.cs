@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Text;
 
 namespace QUADANIX.iFTPTools.Upload
 {
@@ -98,9 +97,8 @@ namespace QUADANIX.iFTPTools.Upload
                 ftp.UsePassive = true;
                 ftp.UseBinary = true;
                 ftp.KeepAlive = false;
-                byte[] bytes;
                 // The file is read as raw bytes, so the uploaded bytes match the file on disk.
-                bytes = File.ReadAllBytes(fullPath);
+                byte[] bytes = File.ReadAllBytes(fullPath);
 
                 ftp.ContentLength = bytes.Length;
                 using (Stream requestStream = ftp.GetRequestStream())
