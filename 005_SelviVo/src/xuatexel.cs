@@ -140,15 +140,10 @@ namespace SelviVo
                 stream.Dispose();
                 return package;
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 stream.Dispose();
             }
-            return package;
         }
     }
 
