@@ -102,7 +102,7 @@ namespace SimulatorDriverInternalMeMory
             }
             else
             {
-                timerIntervalScanSin.Interval = (double)sampleTime; ;
+                timerIntervalScanSin.Interval = sampleTime; ;
             }
             // Taken off before it is added, as in the ramp model.
             timerIntervalScanSin.Elapsed -= TimerIntervalScanSin_Elapsed;
