@@ -106,7 +106,7 @@ namespace QUADANIX.BlockchainPublisher
 
                 // Estimate gas
                 var gas = await submitFunction.EstimateGasAsync(
-                    _web3.TransactionManager.Account.Address, null, null, cid, expectedLastHash, (byte)dataType, fileName);
+                    GetWalletAddress(), null, null, cid, expectedLastHash, (byte)dataType, fileName);
 
                 // Add 20% buffer
                 var bufferedGas = gas.Value * 120 / 100;
@@ -114,7 +114,7 @@ namespace QUADANIX.BlockchainPublisher
                 // The gas limit sent here is the buffered estimate. For example, an estimate of
                 // 100000 gives 120000, and the integer division drops any remainder.
                 var txHash = await submitFunction.SendTransactionAsync(
-                    _web3.TransactionManager.Account.Address,
+                    GetWalletAddress(),
                     new HexBigInteger(bufferedGas),
                     null,
                     cid,
@@ -203,7 +203,7 @@ namespace QUADANIX.BlockchainPublisher
                 var setFunction = _contract.GetFunction("setSourceCode");
                 // Unlike submitLog, no gas limit is set here and no buffer is added.
                 var txHash = await setFunction.SendTransactionAsync(
-                    _web3.TransactionManager.Account.Address,
+                    GetWalletAddress(),
                     null,
                     null,
                     sourceCode
