@@ -56,8 +56,11 @@ namespace QUADANIX.Tests
             string folder = NewFolder(), watched = Path.Combine(folder, "ftp");
             string name = Guid.NewGuid().ToString("N") + ".txt";
             var uploader = new iFTPUploader { Driver = NewDriver(WriteTagFile(folder, "Plant")), Server = server, Folder = watched };
+            // The driver calls its handlers in turn, so this one runs once the uploader's watcher is started.
+            var started = new System.Threading.ManualResetEventSlim();
+            uploader.Driver.ConstructionCompleted += () => started.Set();
             set(uploader);
-            Assert.True(WaitUntil(() => Directory.Exists(watched), 5000));
+            Assert.True(started.Wait(5000));
             File.WriteAllBytes(Path.Combine(watched, name), content ?? System.Text.Encoding.ASCII.GetBytes("line 1\n"));
             DateTime now = DateTime.Now;
             return (Path.Combine(watched, name), $"{server}/{now.Year}/{now.Month}/{now:ddMMyyyy}/{name}");
