@@ -185,33 +185,20 @@ namespace QUADANIX.Tests
             Assert.Equal(new[] { "'dl'!$B$3:$B$4", "'dl'!$C$3:$C$4" }, chart.Series.Cast<ExcelChartSerie>().Select(s => s.Series));
         }
 
-        /// <summary>The statistics rows compare the logged text as numbers (9.5 below 10.5, 100 above 65).</summary>
+        /// <summary>The statistics rows compare the logged text as numbers (9.5 below 10.5, 100 above 65) and leave out the
+        /// rows that the grid leaves out (a value Bad).</summary>
         [Fact]
-        public void DataReporter_StatisticsHoldMinimumMaximumAndAverageOfEachColumn()
+        public void DataReporter_StatisticsHoldMinimumMaximumAndAverageOfTheShownRows()
         {
-            site.SetDatalog("2024-03-07 08:00:00|10.5|65", "2024-03-07 09:00:00|9.5|100", "2024-03-07 10:00:00|12|60");
+            site.SetDatalog("2024-03-07 08:00:00|10.5|65", "2024-03-07 09:00:00|Bad|61", "2024-03-07 10:00:00|9.5|100");
             var browser = site.NewBrowser();
             browser.Get("Default.aspx");
 
             var page = Click(browser, "iDataReporter1", "QueryBT", "07/03/2024", "07/03/2024");
 
-            Assert.Equal(new[] { "Minimum 9.5@LightSalmon 60@LightSkyBlue", "Maximum 12@LightSalmon 100@LightSkyBlue", "Average 10.67@LightSalmon 75@LightSkyBlue" },
-                Rows(page.Body, "iDataReporter1_StatisticalGridViewiDataReporter1").Select(r => string.Join(" ", r.cells)));
-        }
-
-        /// <summary>The statistics rows leave out the rows that the grid leaves out (a value Bad).</summary>
-        [Fact]
-        public void DataReporter_StatisticsLeaveOutTheBadRowsAsTheGridDoes()
-        {
-            site.SetDatalog("2024-03-07 08:00:00|25|58", "2024-03-07 09:00:00|Bad|61", "2024-03-07 10:00:00|24|59");
-            var browser = site.NewBrowser();
-            browser.Get("Default.aspx");
-
-            var page = Click(browser, "iDataReporter1", "QueryBT", "07/03/2024", "07/03/2024");
-
-            Assert.Equal(new[] { "25@LightSalmon 58@LightSkyBlue", "24@LightSalmon 59@LightSkyBlue" },
+            Assert.Equal(new[] { "10.5@LightSalmon 65@LightSkyBlue", "9.5@LightSalmon 100@LightSkyBlue" },
                 Rows(page.Body, "iDataReporter1_GridViewiDataReporter1").Select(r => r.cells[1] + " " + r.cells[2]));
-            Assert.Equal(new[] { "Minimum 24@LightSalmon 58@LightSkyBlue", "Maximum 25@LightSalmon 59@LightSkyBlue", "Average 24.5@LightSalmon 58.5@LightSkyBlue" },
+            Assert.Equal(new[] { "Minimum 9.5@LightSalmon 65@LightSkyBlue", "Maximum 10.5@LightSalmon 100@LightSkyBlue", "Average 10@LightSalmon 82.5@LightSkyBlue" },
                 Rows(page.Body, "iDataReporter1_StatisticalGridViewiDataReporter1").Select(r => string.Join(" ", r.cells)));
         }
 
