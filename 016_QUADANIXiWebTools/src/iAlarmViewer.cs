@@ -126,11 +126,11 @@ namespace QUADANIX.iWebTools
 
                 this.DataBind();
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                // Any failure in loading or binding is written into the page response instead of
-                // being thrown.
-                HttpContext.Current.Response.Write(exc.ToString());
+                // Any failure in loading or binding is told in the page response, without its
+                // details, instead of being thrown.
+                HttpContext.Current.Response.Write("The alarms could not be read.");
             }
         }
         private void iAlarmViewer_DataBound(object sender, EventArgs e)

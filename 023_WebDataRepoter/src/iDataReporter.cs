@@ -396,16 +396,18 @@ namespace WebDataRepoter
                     _ds.Tables["dl"].Rows.RemoveAt(badList[i]);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                // Any failure is written into the page response instead of being thrown.
-                this.Context.Response.Write(e.ToString());
+                // A failure is told in the page without its details, and passed on so the caller
+                // binds and exports nothing.
+                this.Context.Response.Write("The report could not be read.");
+                throw;
             }
         }
 
         /// <summary>
         /// Hands the query result and the settings to the exporter, whose Get* steps are called in
-        /// this order before Export. Errors are swallowed here.
+        /// this order before Export. Errors are passed on to the caller.
         /// </summary>
         public void Export()
         {
@@ -426,7 +428,7 @@ namespace WebDataRepoter
                 myExcel.GetColLabel();
                 myExcel.Export();
             }
-            catch (Exception ex) { }
+            catch (Exception) { throw; }
         }
         #endregion
 
@@ -488,7 +490,7 @@ namespace WebDataRepoter
                     StatisticalGridView.DataBound += new EventHandler(StatisticalGridView_DataBound);  
                     StatisticalGridView.DataBind();
                 }
-                // Download is enabled once Export returns, because Export catches its own errors.
+                // Download is enabled only once Export has written the file; a failure leaves it off.
                 try
                 {
                     Export();

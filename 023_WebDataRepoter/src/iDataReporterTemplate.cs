@@ -280,8 +280,8 @@ namespace WebDataRepoter
                 foreach (string alias in _MyAlias)
                 {
                     // An alias missing from the result table gives a null column here. The
-                    // exception lands in the empty catch at the end, so the later trimming and row
-                    // filtering are skipped for this query.
+                    // exception is passed on from the catch at the end, so the later trimming and
+                    // row filtering are skipped and nothing is bound.
                     DataColumn _dc = _ds.Tables["dl"].Columns[alias];
                     // Column 0 keeps its place, and each alias moves to one past its position in
                     // ColumnSettings. For "A,Red|B,Blue", A goes to ordinal 1 and B to ordinal 2.
@@ -338,6 +338,9 @@ namespace WebDataRepoter
             }
             catch (Exception)
             {
+                // Told in the page without its details, and passed on so the caller binds nothing.
+                this.Context.Response.Write("The report could not be read.");
+                throw;
             }
         }
 

@@ -202,6 +202,28 @@ namespace QUADANIX.Tests
                 Rows(page.Body, "iDataReporter1_StatisticalGridViewiDataReporter1").Select(r => string.Join(" ", r.cells)));
         }
 
+        /// <summary>A log that can't be read binds nothing and offers no download; the page says so, without the error's details.</summary>
+        [Fact]
+        public void DataReporter_WithoutItsLogTableShowsAMessageAndNoDownload()
+        {
+            WebSite.Execute($"rename table {site.Database}.datalog to {site.Database}.datalog_away");
+            try
+            {
+                var browser = site.NewBrowser();
+                browser.Get("Default.aspx");
+
+                var page = Click(browser, "iDataReporter1", "QueryBT", "07/03/2024", "07/03/2024");
+
+                Assert.Contains("The report could not be read.", page.Body);
+                Assert.DoesNotContain("MySqlException", page.Body);
+                Assert.Matches("<input[^>]*ExcelExportBTiDataReporter1\"[^>]*disabled", page.Body);
+            }
+            finally
+            {
+                WebSite.Execute($"rename table {site.Database}.datalog_away to {site.Database}.datalog");
+            }
+        }
+
         /// <summary>The chart type of a data report: Bar, Column, Line, Scatter, or None for no chart. (EPPlus reads a
         /// scatter chart of markers back as XYScatterLinesNoMarkers.)</summary>
         [Theory]
