@@ -31,10 +31,11 @@ namespace SelviVo
         static SetDriver SD = new SetDriver();
 
         /// <summary>
-        /// dt is static and holds the last viewed result. The download button reads it on a later
-        /// postback, so the view must run before download within the same application lifetime.
+        /// dt holds the last result viewed in this session. The download button reads it on a later
+        /// postback, so the view must run before download within the same session. A failed read
+        /// (null) reads back as an empty table.
         /// </summary>
-        static DataTable dt = new DataTable();
+        DataTable dt { get { return (DataTable)Session["baocao.dt"] ?? new DataTable(); } set { Session["baocao.dt"] = value; } }
         static DataTable dt1 = new DataTable();
         xuatexel ExcelRepor = new xuatexel();
 
@@ -399,9 +400,8 @@ namespace SelviVo
 
         protected void Button80_Click(object sender, EventArgs e)
         {
-            // An empty dt means no view has produced rows yet, so the user is told to view first.
-            // dt is never null here because it is created with the class and only replaced by
-            // non-empty results.
+            // An empty dt means no view of this session has produced rows, so the user is told to
+            // view first.
             if (dt.Rows.Count == 0)
             {
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "Scripts", "<script>alert('PRESS VIEW BEFORE DOWLOAD,PLEASE!!!!');</script>");

@@ -27,7 +27,7 @@ namespace SelviVo
 
         private DataTable BangData = new DataTable();
 
-        static DataTable dt = new DataTable();
+        DataTable dt { get { return (DataTable)Session["baocao_ID1.dt"] ?? new DataTable(); } set { Session["baocao_ID1.dt"] = value; } }
         static DataTable dt1 = new DataTable();
 
         private xuatexel ExcelRepor = new xuatexel();

@@ -71,8 +71,7 @@ namespace SelviVo
 
         protected void Button2_Click(object sender, EventArgs e)
         {
-            // shared.ID is one static value for all users. Setting it just before leaving keeps it
-            // at ID2 even if another request changed it meanwhile.
+            // shared.ID is kept per thread; the download that reads it sets it first.
             shared.ID = "ID2";
             Response.Redirect("~/caidat.aspx");
         }
@@ -88,10 +87,12 @@ namespace SelviVo
         }
     }
     /// <summary>
-    /// A single value for the whole app domain, ID1 until some page assigns it.
+    /// One value per thread, so one request's station is not another's: each download sets it just
+    /// before its export reads it on the same thread.
     /// </summary>
     public static class shared
     {
+        [ThreadStatic]
         public static string ID = "ID1";
     }
 }

@@ -110,6 +110,10 @@ namespace QUADANIX.Tests
             string[] rows = view.Rows("GridView1");
             Assert.Equal("Thời Gian|Temp_Sensor3|Humi_Sensor3|Temp_Sensor4|Humi_Sensor4", rows[0]);
             Assert.Equal(new[] { "21.5|61.5|22.5|62.5", "22.5|62.5|23.5|63.5" }, rows.Skip(1).Select(r => string.Join("|", r.Split('|').Skip(1))));
+            // Another user views all four rows meanwhile; this user's download keeps this user's view.
+            var other = site.NewBrowser();
+            other.Get("baocao.aspx");
+            Assert.Equal(5, other.Post("baocao.aspx", Range("2", "2000-01-01 00:00:00", "2100-01-01 00:00:00").Append(("Button19", "View")).ToArray()).Rows("GridView1").Length);
 
             var download = browser.Post("baocao.aspx", Range("2", from, to).Append(("Button80", "Download")).ToArray());
 
