@@ -91,7 +91,8 @@ namespace iDataLogMQTT
             {
                 // Entries are matched first on alias and value together, then on alias alone, then
                 // on value alone; the first matching row decides the outcome, and aliases stay
-                // unique because they become column names.
+                // unique because they become column names: a value does not take an alias that a
+                // later row holds, whose row then refuses it.
                 if (item.SubItems[1].Text == alias && item.SubItems[0].Text == value)
                 {
                     item.SubItems[2].Text = dataType;
@@ -102,7 +103,7 @@ namespace iDataLogMQTT
                     MessageBox.Show("Alias đã tồn tại!", "QUADANIX", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                else if (item.SubItems[0].Text == value)
+                else if (item.SubItems[0].Text == value && !this.lstvDataLoggerSettings.Items.Cast<ListViewItem>().Any(other => other.SubItems[1].Text == alias))
                 {
                     // A value already in the list has its alias and type replaced, so each value
                     // appears only once.
@@ -168,13 +169,21 @@ namespace iDataLogMQTT
                     path = @"C:\DataLogMQTTTagAlias.txt";
                 }
             }
-            if (File.Exists(path))
+            try
             {
-                // WriteAllText overwrites anyway; the delete also clears a read-only file's old
-                // content before it is written again.
-                File.Delete(path);
+                if (File.Exists(path))
+                {
+                    // WriteAllText overwrites anyway; the delete also clears a read-only file's old
+                    // content before it is written again.
+                    File.Delete(path);
+                }
+                File.WriteAllText(path, DataSerialization);
             }
-            File.WriteAllText(path, DataSerialization);
+            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
+            {
+                // The copy is not written (no right to the folder); the mapping itself is kept.
+                MessageBox.Show(ex.Message, "QUADANIX");
+            }
 
             IsCanceled = false;
             // Hides instead of closing so the editor can still read DataSerialization and

@@ -119,7 +119,7 @@ namespace iDataLogMQTT
             {
                 Server = Host,
                 Port = Port,
-                ClientId = "device1",
+                ClientId = Guid.NewGuid().ToString("N"),
                 UserName = Username,
                 Password = Password,
                 ProtocolVersion = MqttProtocolVersion.V311,

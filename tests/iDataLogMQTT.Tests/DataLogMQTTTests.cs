@@ -34,8 +34,7 @@ namespace QUADANIX.Tests
         }
     }
 
-    // One class, so the tests run one after another: the logger's MQTT client id is fixed, and the editor test moves
-    // the working folder.
+    // One class, so the tests run one after another: the editor test moves the working folder.
     public class DataLogMQTTTests : IClassFixture<LogDatabase>
     {
         // The mosquitto that .ci/run starts on 127.0.0.1.
@@ -122,6 +121,8 @@ namespace QUADANIX.Tests
                 Collection = "T1&Temperature&Float|H1&Humidity&Double|P1&Pump&Bool",
                 DatabaseLog = Log("rows"),
             };
+            // A second logger on the same broker keeps its own connection: each logs its own topic.
+            new iDataLogMQTT.iDataLogMQTT { Driver = driver, Host = "127.0.0.1", Port = int.Parse(BrokerPort), Topic = topic + "/2", Collection = "T1&T&Float", DatabaseLog = Log("rows2") };
             driver.WaitingTime = 200;
 
             // The logger subscribes once the driver has completed; what comes before is not kept by the broker, so the
@@ -131,6 +132,7 @@ namespace QUADANIX.Tests
             Publish(topic, Message("2024-05-01 10:00:00", ("T1", "99")));
             Publish(topic, Message("2024-05-01 10:01:00", ("X9", "7"), ("H1", "41")));
             Assert.True(WaitUntil(() => Rows("rows").Count == 2, 10000));
+            Assert.True(WaitUntil(() => { Publish(topic + "/2", Message("2024-05-01 10:02:00", ("T1", "5"))); return Rows("rows2").Count == 1; }, 10000));
 
             Assert.Equal(new[]
             {
@@ -169,6 +171,7 @@ namespace QUADANIX.Tests
                             Enter("T1", "Temperature", "Double");
                             Enter("H1", "Moisture", "Float");
                             Enter("X1", "Pump", "Bool");
+                            Enter("T1", "Pump", "Bool");
                             list.Items[2].Selected = true;
                             Find<Button>(form, "btnUp").PerformClick();
                             list.Items[0].Selected = true;
@@ -182,7 +185,7 @@ namespace QUADANIX.Tests
                 Environment.CurrentDirectory = previous;
             }
             Assert.Equal("P1&Pump&Bool|H1&Moisture&Float", result);
-            Assert.Equal(2, boxes);
+            Assert.Equal(3, boxes);
             Assert.Equal("P1&Pump&Bool|H1&Moisture&Float", File.ReadAllText(Path.Combine(folder, @"C:\DataLogMQTTTagAlias.txt")));
 
             WithDialog<frmDataLoggerSettings>(
