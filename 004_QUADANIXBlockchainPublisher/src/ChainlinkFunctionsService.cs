@@ -142,9 +142,11 @@ namespace QUADANIX.BlockchainPublisher
                     throw new Exception("Transaction failed or timed out");
                 }
 
-                if (receipt.Logs != null)
+                // The log id is the one the registry's LogSubmitted event names in the receipt.
+                var submitted = receipt.DecodeAllEvents<BlockchainPublisher.LogSubmittedEventDTO>();
+                if (submitted.Count > 0)
                 {
-                    return (ulong)receipt.BlockNumber.Value;
+                    return (ulong)submitted[0].Event.LogId;
                 }
                 else
                 {
