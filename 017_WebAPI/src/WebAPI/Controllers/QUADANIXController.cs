@@ -29,7 +29,8 @@ namespace WebAPI.Controllers
             // Only today's date is prefixed; the tag's own TimeStamp is appended as-is, e.g.
             // "2024/05/01 10:15:30".
             var currentDate = DateTime.Today;
-            var tagCollection = DataRepository.Instance.GetTagCollection();
+            // The repository lists advanced tags; each holds its tag in Itag.
+            var tagCollection = DataRepository.Instance.GetTagCollection().Select(advanced => advanced.Itag);
             // Deferred query: tags are read when the result is serialized, not here.
             var readPackges = tagCollection.Select(tag =>
             {
